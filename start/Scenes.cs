@@ -1,0 +1,153 @@
+/*
+ * The start's scene builders: each creates a scene's root objects with the game's components, in the
+ * order their Start must run, the children that loops count and the objects that start inactive.
+ * Everything else the game finds by path is a placeholder that the stand-in engine creates.
+ */
+using UnityEngine;
+
+/// <summary>
+/// 场景: the builders of the scenes Load, Menu and Game.
+/// </summary>
+public static class Scenes
+{
+	/// <summary>
+	/// 加载场景: loading bar, name entry, and the services that stay across scenes.
+	/// </summary>
+	public static void Load()
+	{
+		GameObject ui = new GameObject("LoadUI");
+		Child(ui, "Main/Dialog", false).AddComponent<UICallback>();
+		ui.AddComponent<LoadUI>();
+
+		new GameObject("Bmob").AddComponent<Bmob>();
+		GameObject share = new GameObject("ShareManager");
+		share.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
+		share.AddComponent<ShareManager>();
+
+		Common();
+	}
+
+	/// <summary>
+	/// 主菜单: the managers in the loading order, then the screens.
+	/// </summary>
+	public static void Menu()
+	{
+		new GameObject("ShopManager").AddComponent<ShopManager>();
+		new GameObject("EvolutionManager").AddComponent<EvolutionManager>();
+		new GameObject("EquipManager").AddComponent<EquipManager>();
+		new GameObject("HeroManager").AddComponent<HeroManager>();
+		new GameObject("PlayerManager").AddComponent<PlayerManager>();
+		new GameObject("TaskManager").AddComponent<TaskManager>();
+
+		GameObject ui = new GameObject("MainUI");
+		Child(ui, "Main/Home", true).AddComponent<UICallback>();
+		foreach (string screen in new string[] { "Player", "Hero", "Team", "Task", "Rank", "Challenge", "Setting", "Equip", "Dialog", "Shop" })
+		{
+			Child(ui, "Main/" + screen, false).AddComponent<UICallback>();
+		}
+		Child(ui, "Main/Offline", false).AddComponent<AnimEventReceiver>();
+		Child(ui, "Main/Guide", false);
+		Child(ui, "Main/CutScene", true).AddComponent<CutSceneUI>();
+		ui.AddComponent<MainUI>();
+
+		new GameObject("GuideManager").AddComponent<GuideManager>();
+		new GameObject("QualityManager").AddComponent<QualityManager>();
+		new GameObject("Timer").AddComponent<Timer>();
+		new GameObject("UILock").AddComponent<UILock>();
+		Common();
+	}
+
+	/// <summary>
+	/// 战斗: the level, the player, heroes, skills, the avatar, then the battle UI and the scene.
+	/// </summary>
+	public static void Game()
+	{
+		new GameObject("LevelManager").AddComponent<LevelManager>();
+
+		GameObject player = new GameObject("LiYa");
+		for (int i = 0; i < 5; i++)
+		{
+			Child(player, "Trail" + i, true);
+		}
+		foreach (string fx in new string[] { "CritUp", "SpeedUp", "CritPowerUp" })
+		{
+			Child(player, "Fx/" + fx, false);
+		}
+		player.AddComponent<PlayerCtl>();
+
+		new GameObject("HeroManager").AddComponent<HeroManager>();
+		new GameObject("SkillManager").AddComponent<SkillManager>();
+
+		GameObject avatar = new GameObject("Avatar");
+		for (int i = 0; i < 5; i++)
+		{
+			Child(avatar, "Trail" + i, true);
+		}
+		avatar.AddComponent<AvatarAI>();
+
+		new GameObject("GuideManager").AddComponent<GuideManager>();
+
+		GameObject ui = new GameObject("MainUI");
+		for (int i = 0; i < 8; i++)
+		{
+			Child(ui, "Main/SkillBar/Skill" + i, true);
+		}
+		for (int i = 0; i < 6; i++)
+		{
+			Child(ui, "Main/Buffs/Buff" + i, true);
+		}
+		Child(ui, "Main/HUD", true).AddComponent<HUD>();
+		Child(ui, "Main/CutScene", true).AddComponent<CutSceneUI>();
+		Child(ui, "Main/Menu", false).AddComponent<AnimEventReceiver>();
+		Child(ui, "Main/ReportWin", false).AddComponent<AnimEventReceiver>();
+		Child(ui, "Main/Desc", false);
+		Child(ui, "Main/Dialog", false).AddComponent<UICallback>();
+		Child(ui, "Main/Guide", false);
+		Child(ui, "Main/DebugWin", false);
+		ui.AddComponent<GameUI>();
+
+		GameObject scene = new GameObject("Scene");
+		Child(scene, "Bg", true);
+		new GameObject("OneKeyKill");
+
+		GameObject touch = new GameObject("TouchArea");
+		touch.tag = Tag.Touch;
+		touch.layer = Layer.Touch;
+		touch.transform.position = new Vector3(0, 0, 10);
+		BoxCollider2D area = touch.AddComponent<BoxCollider2D>();
+		area.size = new Vector2(12.8f, 7.2f);
+		area.isTrigger = true;
+
+		GameObject ground = new GameObject("Ground");
+		ground.transform.position = new Vector3(0, -2.32f, 0);
+		ground.AddComponent<BoxCollider2D>().size = new Vector2(30, 1);
+
+		new GameObject("QualityManager").AddComponent<QualityManager>();
+		new GameObject("UILock").AddComponent<UILock>();
+		Common();
+	}
+
+	/// <summary>
+	/// What every scene holds last: the phone's back key, the static event reset, the camera.
+	/// </summary>
+	static void Common()
+	{
+		new GameObject("PhoneListener").AddComponent<PhoneListener>();
+		new GameObject("DelegateManager").AddComponent<DelegateManager>();
+
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 0, -10);
+		camera.AddComponent<Camera>();
+	}
+
+	/// <summary>
+	/// The child at path under root, created on the way, set active or not before components are added.
+	/// </summary>
+	static GameObject Child(GameObject root, string path, bool active)
+	{
+		GameObject go = root.transform.Find(path).gameObject;
+		go.SetActive(active);
+		return go;
+	}
+}
