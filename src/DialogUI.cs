@@ -69,7 +69,7 @@ public class DialogUI
 	/// <summary>
 	/// 弹出提示消息。
 	/// </summary>
-	public void ShowMessage (string text, EventDelegate.Callback callback)
+	public void ShowMessage (string text, EventDelegate.Callback callback = null)
 	{
 		Text.text = text;
 
@@ -90,7 +90,7 @@ public class DialogUI
 	/// <summary>
 	/// 弹出对话框 需要选择Yes or No。
 	/// </summary>
-	public void ShowDialog (string text, EventDelegate.Callback callback_yes, EventDelegate.Callback callback_no)
+	public void ShowDialog (string text, EventDelegate.Callback callback_yes, EventDelegate.Callback callback_no = null)
 	{
 		Text.text = text;
 		

@@ -5,6 +5,16 @@ using System.Text;
 
 public class Equip
 {
+    /// <summary>
+    /// 穿脱装备的方式
+    /// </summary>
+    public enum PutMethod
+    {
+        TakeOnPlayer = 1,
+        TakeOffPlayer = 2,
+        TakeOnHero = 3,
+        TakeOffHero = 4
+    }
     [XmlAttribute("ID")]
     public int ID;
     [XmlAttribute("ne")]

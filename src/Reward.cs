@@ -2,9 +2,7 @@
  * Pairs a reward kind with an amount, serialized to XML as attributes tp and va.
  */
 using UnityEngine;
-using UnityEngine.UI;
 using System.Xml.Serialization;
-using DG.Tweening;
 using LeanCloud;
 using Newtonsoft.Json.Linq;
 

@@ -4,7 +4,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LeanCloud;
-using LeanCloud.Storage;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Xml.Serialization;

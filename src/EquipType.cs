@@ -1,0 +1,11 @@
+/// <summary>
+/// 装备类型
+/// </summary>
+public enum EquipType
+{
+    Weapon,
+    Chest,
+    Hat,
+    Shoe,
+    Artifact
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 广播消息
+/// </summary>
+public delegate void Notice(string msg);

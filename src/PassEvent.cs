@@ -1,0 +1,4 @@
+/// <summary>
+/// 通关事件
+/// </summary>
+public delegate void PassEvent();

@@ -1,0 +1,55 @@
+// Stand-in for the Unity engine: an orthographic Camera on a 1280x720 screen.
+namespace UnityEngine
+{
+    /// <summary>An orthographic camera; Camera.main is the camera tagged MainCamera (made at (0,0,-10) when none).</summary>
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 3.6f;
+        public bool orthographic = true;
+        public Rect rect = new Rect(0, 0, 1, 1);
+        public int cullingMask = -1;
+        public float depth;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Behaviour b in Engine.Behaviours)
+                {
+                    Camera c = b as Camera;
+                    if (c != null && !c.destroyed && c.isEnabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera"))
+                    {
+                        return c;
+                    }
+                }
+                GameObject go = new GameObject("Main Camera");
+                go.tag = "MainCamera";
+                go.transform.position = new Vector3(0, 0, -10);
+                return go.AddComponent<Camera>();
+            }
+        }
+
+        private float UnitsPerPixel
+        {
+            get { return orthographicSize * 2f / Screen.height; }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, c.z + p.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 w)
+        {
+            Vector3 c = transform.position;
+            return new Vector3((w.x - c.x) / UnitsPerPixel + Screen.width / 2f, (w.y - c.y) / UnitsPerPixel + Screen.height / 2f, w.z - c.z);
+        }
+
+        public Ray ScreenPointToRay(Vector3 p)
+        {
+            Vector3 o = ScreenToWorldPoint(new Vector3(p.x, p.y, 0));
+            return new Ray(o, Vector3.forward);
+        }
+    }
+}
