@@ -79,7 +79,7 @@ public class Data
         Stats = data._Stat;
         if (isNew)
         {
-            SaveData();
+            XmlTool.SaveFile(GetPath(), data);
         }
     }
 

@@ -82,7 +82,7 @@ namespace UnityEngine
         private static List<MethodInfo> Initializers()
         {
             List<MethodInfo> list = new List<MethodInfo>();
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies)
             {
                 string n = a.GetName().Name;
                 if (a.IsDynamic || n.StartsWith("System") || n.StartsWith("Microsoft") || n.StartsWith("xunit") || n.StartsWith("Newtonsoft"))

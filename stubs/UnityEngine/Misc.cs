@@ -87,10 +87,9 @@ namespace UnityEngine
             EngineHost.quit = true;
         }
 
-        /// <summary>No renderer here: the screenshot is an empty file.</summary>
+        /// <summary>There is no screen to capture: writes nothing.</summary>
         public static void CaptureScreenshot(string filename)
         {
-            System.IO.File.WriteAllBytes(System.IO.Path.Combine(persistentDataPath, filename), new byte[0]);
         }
     }
 

@@ -205,7 +205,7 @@ namespace UnityEngine
             {
                 return found;
             }
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies)
             {
                 if (a.IsDynamic)
                 {
