@@ -233,7 +233,7 @@ public class RankManager
     {
         if (t.IsCompleted)
         {
-            Player.Number = t.Result + 1;
+            Player.Number = t.Result;
             Logger.AddQueue(string.Format("LeanCloud >> 玩家名次[{0}]", Player.Number));
         }
     }

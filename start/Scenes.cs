@@ -45,7 +45,12 @@ public static class Scenes
 		{
 			Child(ui, "Main/" + screen, false).AddComponent<UICallback>();
 		}
+		for (int i = 0; i < 7; i++)
+		{
+			Child(ui, "Main/Challenge/Days/Day" + i, true);
+		}
 		Child(ui, "Main/Offline", false).AddComponent<AnimEventReceiver>();
+		ui.transform.Find("Main/Offline/GoldMask/Target").localPosition = new Vector3(-500, 325, 0);
 		Child(ui, "Main/Guide", false);
 		Child(ui, "Main/CutScene", true).AddComponent<CutSceneUI>();
 		ui.AddComponent<MainUI>();

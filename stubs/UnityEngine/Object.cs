@@ -123,7 +123,7 @@ namespace UnityEngine
             List<T> found = new List<T>();
             foreach (GameObject go in Engine.Objects.ToArray())
             {
-                if (!go.activeInHierarchy)
+                if (!go.activeInHierarchy || go.isAsset)
                 {
                     continue;
                 }

@@ -1,0 +1,119 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Issues 3 and 4 in the battle: the touch, the drops, the heroes' and the player's attack events.
+/// </summary>
+public class BattleTests
+{
+	public const string CloseGuide = "click MainUI/Main/Guide/Panel/Button";
+	const string Enemy = "LevelManager.Instance.EnemyCurrent";
+
+	/// <summary>
+	/// The pooled instances of a prefab id.
+	/// </summary>
+	public static List<dynamic> Pool(GameRun game, int key)
+	{
+		var pools = (IDictionary)game.Get("PoolManager.Pools");
+		return pools.Contains(key) ? ((IEnumerable)pools[key]).Cast<dynamic>().ToList() : new List<dynamic>();
+	}
+
+	static double HP(GameRun game)
+	{
+		return (double)game.Get(Enemy + ".HP");
+	}
+
+	/// <summary>
+	/// Sends one hero to the battle and makes the enemy too strong to die.
+	/// </summary>
+	static GameRun WithHero(int index)
+	{
+		var game = StartTests.FirstLaunch(g =>
+		{
+			((int[])g.Get("Data.UsersInfo.HerosLv"))[index] = 1;
+			g.Call("Data.UsersInfo.SendHeros.Add", index);
+		});
+		game.Set(Enemy + ".HP", 1e9);
+		return game;
+	}
+
+	[Fact]
+	public void TapHitsTheTouchAreaAndTheAttackReturnsToIdle()
+	{
+		var game = StartTests.FirstLaunch();
+		double hp = HP(game);
+		game.DoAll(CloseGuide, "tap 800 360", "frames 1");
+		Assert.True(HP(game) < hp);
+		Assert.Contains("LiYa  spine GongJi1", game.Do("show LiYa"));
+		Assert.Contains("LiYa  spine DaiJi", game.DoAll("wait 1", "show LiYa"));
+	}
+
+	[Fact]
+	public void DeadEnemyDropsCoinsThatLandFlyToTheCounterAndAddGold()
+	{
+		var game = StartTests.FirstLaunch();
+		game.Do(CloseGuide);
+		double golds = (double)game.Get("LevelManager.Instance.LevelCurrent.EnemyGolds");
+		int souls = (int)game.Get("LevelManager.Instance.LevelCurrent.Souls");
+		game.Set(Enemy + ".HP", 0.5);
+		game.DoAll("tap 800 360", "wait 1");
+		List<dynamic> coins = Pool(game, 500);
+		Assert.NotEmpty(coins);
+		Assert.All(coins, c => Assert.True(c.activeSelf));
+		float[] heights = coins.Select(c => (float)c.transform.position.y).ToArray();
+		game.Do("frames 5");
+		Assert.Equal(heights, coins.Select(c => (float)c.transform.position.y).ToArray());
+		Assert.All(heights, y => Assert.InRange(y, -1.82f, -1.5f));
+		Assert.Equal(0.0, (double)game.Get("Data.UsersInfo.Gold"));
+
+		game.Do("wait 5");
+		Assert.All(coins, c => Assert.False(c.activeSelf));
+		Assert.Equal(golds, (double)game.Get("Data.UsersInfo.Gold"), 6);
+		Assert.True((int)game.Get("LevelManager.Instance.LevelCurrent.Souls") > souls);
+		Assert.All(Pool(game, 510), s => Assert.False(s.activeSelf));
+	}
+
+	[Fact]
+	public void ShellHeroHurtsTheEnemyOnAHitAndAMissedShellGoesBack()
+	{
+		var game = WithHero(1);
+		game.Do("wait 2");
+		Assert.Equal(1e9, HP(game));
+		Assert.Empty(Pool(game, 303));
+		game.DoAll(CloseGuide, "wait 4");
+		Assert.True(HP(game) < 1e9);
+		Assert.NotEmpty(Pool(game, 303));
+
+		dynamic enemy = game.Get(Enemy);
+		double hp = enemy.HP;
+		game.Call(Enemy + ".SetVisible", false);
+		game.Set(Enemy, null);
+		game.Do("wait 3");
+		Assert.All(Pool(game, 303), s => Assert.False(s.activeSelf));
+		Assert.Equal(hp, (double)enemy.HP);
+	}
+
+	[Fact]
+	public void MeleeHeroHurtsTheEnemyThroughItsAttackEventAndReturnsToIdle()
+	{
+		var game = WithHero(0);
+		game.DoAll(CloseGuide, "wait 4");
+		Assert.True(HP(game) < 1e9);
+		Assert.Contains("spine DaiJi", game.Do("show YeManRen(Clone)"));
+	}
+
+	[Fact]
+	public void SlashSkillHurtsThroughThePlayersEventOnceUntilItsCooldownEnds()
+	{
+		var game = StartTests.FirstLaunch(g => ((int[])g.Get("Data.UsersInfo.SkillLv"))[0] = 1);
+		game.Set(Enemy + ".HP", 1e9);
+		double damage = (double)game.Get("PlayerManager.PlayInfo.Damage");
+		game.DoAll(CloseGuide, "click MainUI/Main/SkillBar/Skill0", "frames 1");
+		Assert.Contains("LiYa  spine ZhangSha", game.Do("show LiYa"));
+		game.DoAll("wait 1", "click MainUI/Main/SkillBar/Skill0", "wait 1");
+		Assert.Equal(1e9 - damage * 3, HP(game));
+		Assert.Contains("LiYa  spine DaiJi", game.Do("show LiYa"));
+	}
+}

@@ -1,0 +1,83 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Issues 3 and 4 outside the battle: keys, curves, the home list's clicks and the reward icons' tweens.
+/// </summary>
+public class EngineTests
+{
+	const string List = "MainUI/Main/Home/LevelList/ScrollView";
+
+	/// <summary>
+	/// A start on a save with a name and the first guide done: the loading goes on to the menu.
+	/// </summary>
+	public static GameRun Menu(Action<GameRun> setup = null)
+	{
+		var game = new GameRun();
+		game.Set("Data.UsersInfo.PlayerName", "Ann");
+		game.Set("Data.UsersInfo.Guide_FirstGame", true);
+		setup?.Invoke(game);
+		game.Do("wait 8");
+		Assert.Equal("Menu", game.Do("scene").Trim());
+		return game;
+	}
+
+	[Fact]
+	public void QualityKeysReachTheQualityManager()
+	{
+		var game = Menu();
+		game.Do("key F5");
+		Assert.Equal(0, game.Get("Data.UsersInfo.QualityLevel"));
+		Assert.Equal(1, game.Get("QualitySettings.masterTextureLimit"));
+		game.Do("key F6");
+		Assert.Equal(1, game.Get("Data.UsersInfo.QualityLevel"));
+		Assert.Equal(0, game.Get("QualitySettings.masterTextureLimit"));
+	}
+
+	[Theory]
+	[InlineData(0f, 0.1f)]
+	[InlineData(1f, 1f)]
+	[InlineData(10f, 3f)]
+	[InlineData(0.5f, 0.55f)]
+	[InlineData(5.5f, 2f)]
+	[InlineData(20f, 3f)]
+	[InlineData(-1f, 0.1f)]
+	public void OfflineCurveGivesItsKeysAndIsSmoothBetween(float time, float value)
+	{
+		var game = new GameRun();
+		Assert.Equal(value, (float)game.Call("Config.Instance.OfflineCurve.Evaluate", time), 4);
+	}
+
+	[Fact]
+	public void ClickCentresALevelItemThenAClickOnTheCentredOneChoosesIt()
+	{
+		var game = Menu(g => g.Set("Data.UsersInfo.LevelLayer", 3));
+		dynamic list = game.Call("GameObject.Find", List);
+		Assert.Equal(-300f, (float)list.transform.localPosition.x, 1);
+		game.DoAll("click " + List + "/Center/Level002", "wait 2");
+		Assert.Equal(-150f, (float)list.transform.localPosition.x, 1);
+		Assert.Equal(1, game.Get("LevelManager.LevelNumber"));
+		Assert.DoesNotContain("Team", game.Do("show MainUI/Main"));
+		game.DoAll("click " + List + "/Center/Level002", "wait 1");
+		Assert.Equal(2, game.Get("LevelManager.LevelNumber"));
+		Assert.Contains("Team", game.Do("show MainUI/Main"));
+	}
+
+	[Theory]
+	[InlineData(0, "Gold", 1000.0, 503)]
+	[InlineData(3, "Chip", 100, 508)]
+	[InlineData(5, "Diamond", 50, 509)]
+	public void ChallengeRewardFliesToTheStatusBarAndIsAdded(int day, string field, object amount, int key)
+	{
+		var game = Menu(g =>
+		{
+			g.Call("ChallengeManager.GetChallenge");
+			g.Set("Data.UsersInfo.ChallengeLevel", day);
+			g.Call("ChallengeManager.Finish");
+			g.Set("LevelManager.LevelNumber", 0);
+		});
+		Assert.Equal(amount, game.Get("Data.UsersInfo." + field));
+		dynamic icon = Assert.Single(BattleTests.Pool(game, key));
+		Assert.False(icon.activeSelf);
+	}
+}

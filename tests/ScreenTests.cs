@@ -1,0 +1,122 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Issue 8: the task, rank, setting and shop screens in the running menu.
+/// </summary>
+public class ScreenTests
+{
+	const string Task = "MainUI/Main/Task/ScrollView/Center/TaskItem";
+
+	[Fact]
+	public void TaskScreenListsTasksAndClaimsOnlyFinishedOnes()
+	{
+		var game = SaveTests.InMenu(null, "<Diamond>10</Diamond>");
+		dynamic tasks = game.Get("TaskManager.Tasks");
+		tasks[13].Notify(150.0);
+		int reward = tasks[13].Diamond;
+		string list = game.DoAll("click MainUI/Main/Home/Btn_Task", "wait 1", "show MainUI/Main/Task");
+		Assert.Equal(15, list.Split('\n').Count(l => l.Contains("Progress  label")));
+		Assert.Contains("Desc  label \"Tap 100 times\"", list);
+		Assert.Contains("Progress  label \"150/100\"", list);
+
+		Assert.StartsWith("disabled", game.Do("click " + Task + "1/Btn_Get"));
+		Assert.Equal(10, game.Get("Data.UsersInfo.Diamond"));
+		Assert.Equal("", game.Do("click " + Task + "14/Btn_Get"));
+		Assert.Equal(10 + reward, game.Get("Data.UsersInfo.Diamond"));
+		string row = game.Do("show " + Task + "14");
+		Assert.DoesNotContain("Tap 100 times", row);
+		Assert.Contains("Progress  label \"" + (string)tasks[13].GetProgress() + "\"", row);
+		Assert.Equal(1, ((dynamic)game.Get("Data.UsersInfo.Tasks"))[13].Level);
+	}
+
+	[Fact]
+	public void LastTierOnceClaimedStaysClaimedAfterARestart()
+	{
+		string tasks = "<Tasks><Task><Level>4</Level><Count>1000000</Count></Task>" + string.Concat(Enumerable.Repeat("<Task/>", 14)) + "</Tasks>";
+		var game = SaveTests.InMenu(null, tasks);
+		game.DoAll("click MainUI/Main/Home/Btn_Task", "wait 1");
+		Assert.Contains("Btn_2", game.Do("show " + Task + "1/Btn_Get"));
+		game.Do("click " + Task + "1/Btn_Get");
+		Assert.Contains("Btn_Lock", game.Do("show " + Task + "1/Btn_Get"));
+		Assert.True((bool)((dynamic)game.Get("Data.UsersInfo.Tasks"))[0].isFin);
+		game.DoAll("key Escape", "wait 1", "click MainUI/Main/Dialog/Panel/BtnYes", "wait 5");
+
+		var again = SaveTests.InMenu(game.SavePath);
+		again.DoAll("click MainUI/Main/Home/Btn_Task", "wait 1");
+		Assert.Contains("Btn_Lock", again.Do("show " + Task + "1/Btn_Get"));
+	}
+
+	/// <summary>
+	/// A store file of other players with the given stages.
+	/// </summary>
+	static string Store(params int[] stages)
+	{
+		string path = Directory.CreateTempSubdirectory("game-test").FullName;
+		var rows = stages.Select((s, i) => "{\"DD\":\"d" + i + "\",\"Na\":\"P" + i + "\",\"Lv\":3,\"St\":" + s + "}");
+		File.WriteAllText(Path.Combine(path, "LeanCloud.json"), "{\"PlayerRank\":[" + string.Join(",", rows) + "]}");
+		return path;
+	}
+
+	[Fact]
+	public void RankScreenListsPlayersByStageWithThePlayersNumber()
+	{
+		var game = SaveTests.InMenu(Store(3, 5, 0), "<LevelLayer>4</LevelLayer>");
+		Assert.Contains("\"Ann\"", File.ReadAllText(Path.Combine(game.SavePath, "LeanCloud.json")));
+		string text = game.DoAll("click MainUI/Main/Home/Btn_Rank", "wait 1", "show MainUI/Main/Rank");
+		string[] stages = text.Split('\n').Where(l => l.Contains("Stage  label")).Select(l => l.Trim()).ToArray();
+		Assert.Equal(new[] { "5", "4", "3", "0", "4" }, stages.Select(l => l.Split('"')[1]));
+		Assert.Contains("Player\n    Number  label \"2\"\n    Name  label \"Ann\"", text);
+	}
+
+	[Fact]
+	public void PlayerOutsideTheTopHundredGetsTheNumberFromTheCount()
+	{
+		var game = SaveTests.InMenu(Store(Enumerable.Range(51, 150).ToArray()));
+		string text = game.DoAll("click MainUI/Main/Home/Btn_Rank", "wait 1", "show MainUI/Main/Rank");
+		Assert.Contains("RankItem1  sprite  fill 1.00\n        Number  label \"1\"\n        Name  label \"P149\"", text);
+		Assert.DoesNotContain("RankItem102", text);
+		int number = (int)game.Get("RankManager.Player.Number");
+		Assert.InRange(number, 151, 152);
+		Assert.Contains("Player\n    Number  label \"" + number + "\"", text);
+	}
+
+	[Fact]
+	public void SettingsSwitchMusicSoundAndLanguageWhichStaysAfterARestart()
+	{
+		var game = SaveTests.InMenu();
+		game.DoAll("click MainUI/Main/Home/Btn_Setting", "wait 1", "click MainUI/Main/Setting/Btn_Music", "click MainUI/Main/Setting/Btn_Sound");
+		Assert.False((bool)game.Get("Data.UsersInfo.BGM"));
+		Assert.False((bool)game.Get("Data.UsersInfo.Sound"));
+		string off = game.Do("show MainUI/Main/Setting");
+		Assert.Contains("Btn_Music  sprite Btn_Music", off);
+		Assert.Contains("Btn_Sound  sprite Btn_Sound", off);
+		game.Do("click MainUI/Main/Setting/Btn_Music");
+		Assert.True((bool)game.Get("Data.UsersInfo.BGM"));
+
+		Assert.Contains("Title  label \"Settings\"", game.Do("show MainUI/Main/Setting"));
+		game.Do("click MainUI/Main/Setting/Btn_Language");
+		Assert.Contains("Title  label \"设置\"", game.Do("show MainUI/Main/Setting"));
+		Assert.Contains("label \"成就\"", game.DoAll("click MainUI/Main/Setting/Btn_Close", "wait 1", "show MainUI/Main/Home/Btn_Task"));
+		game.DoAll("key Escape", "wait 1", "click MainUI/Main/Dialog/Panel/BtnYes", "wait 5");
+
+		var again = SaveTests.InMenu(game.SavePath);
+		Assert.Contains("label \"成就\"", again.Do("show MainUI/Main/Home/Btn_Task"));
+		Assert.False((bool)again.Get("Data.UsersInfo.Sound"));
+	}
+
+	[Fact]
+	public void ShopSellsGoldForDiamondsAndRefusesWhenShort()
+	{
+		var game = SaveTests.InMenu(null, "<Diamond>60</Diamond>");
+		game.DoAll("click MainUI/Main/StatuBar/Gold/Buy", "wait 1");
+		Assert.Equal("", game.Do("click MainUI/Main/Shop/Gold/Btn_Buy"));
+		game.Do("wait 1");
+		Assert.Equal(10, game.Get("Data.UsersInfo.Diamond"));
+		Assert.Equal(500.0, game.Get("Data.UsersInfo.Gold"));
+		Assert.Contains("Btn_Buy  sprite Btn_Lock", game.Do("show MainUI/Main/Shop/Gold"));
+		Assert.StartsWith("disabled", game.Do("click MainUI/Main/Shop/Gold/Btn_Buy"));
+		Assert.Equal(500.0, game.Get("Data.UsersInfo.Gold"));
+	}
+}
