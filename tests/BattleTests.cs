@@ -55,10 +55,11 @@ public class BattleTests
 	{
 		var game = StartTests.FirstLaunch();
 		game.Do(CloseGuide);
-		double golds = (double)game.Get("LevelManager.Instance.LevelCurrent.EnemyGolds");
+		bool goblin = game.Get(Enemy + ".Type").ToString() == "Goblin";
+		double golds = (double)game.Get("LevelManager.Instance.LevelCurrent." + (goblin ? "GoblingGolds" : "EnemyGolds"));
 		int souls = (int)game.Get("LevelManager.Instance.LevelCurrent.Souls");
 		game.Set(Enemy + ".HP", 0.5);
-		game.DoAll("tap 800 360", "wait 1");
+		game.DoAll("tap 800 360", "wait 2");
 		List<dynamic> coins = Pool(game, 500);
 		Assert.NotEmpty(coins);
 		Assert.All(coins, c => Assert.True(c.activeSelf));

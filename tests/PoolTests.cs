@@ -50,6 +50,7 @@ public class PoolTests
 	public void GoblinRunsAwayWhenItsTimeEndsAndPaysNothing()
 	{
 		var game = Battle();
+		game.Set("LevelManager.Instance.GoblinAppear", false);
 		game.Set(Level + ".GoblinChange", 100);
 		game.Set(Level + ".Souls", 0);
 		Kill(game);

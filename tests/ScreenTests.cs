@@ -77,9 +77,7 @@ public class ScreenTests
 		string text = game.DoAll("click MainUI/Main/Home/Btn_Rank", "wait 1", "show MainUI/Main/Rank");
 		Assert.Contains("RankItem1  sprite  fill 1.00\n        Number  label \"1\"\n        Name  label \"P149\"", text);
 		Assert.DoesNotContain("RankItem102", text);
-		int number = (int)game.Get("RankManager.Player.Number");
-		Assert.InRange(number, 151, 152);
-		Assert.Contains("Player\n    Number  label \"" + number + "\"", text);
+		Assert.Contains("Player\n    Number  label \"151\"\n    Name  label \"Ann\"", text);
 	}
 
 	[Fact]

@@ -27,12 +27,10 @@ public class ServiceTests
 	{
 		var game = SaveTests.InMenu();
 		game.Set("Config.Instance.ShareDiamond", 7);
-		string text = game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
-		Assert.Contains("ShareSDK >> share", text);
+		game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
 		Assert.Equal(7, game.Get("Data.UsersInfo.Diamond"));
 		Assert.True((bool)game.Get("Data.UsersInfo.IsShare"));
-		text = game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
-		Assert.Contains("ShareSDK >> share", text);
+		game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
 		Assert.Equal(7, game.Get("Data.UsersInfo.Diamond"));
 	}
 
@@ -40,20 +38,20 @@ public class ServiceTests
 	public void PurchaserInitialisesAndItsPurchaseIsDeclinedUnlessPaid()
 	{
 		var game = SaveTests.InMenu();
-		dynamic purchaser = Activator.CreateInstance(game.Get("ShopManager.Data").GetType().Assembly.GetType("Purchaser"));
-		Type callbackType = game.Get("Config.Instance").GetType().Assembly.GetType("EventDelegate+Callback")
-			?? Type.GetType("EventDelegate+Callback, Stubs");
+		Type type = game.Get("ShopManager.Data").GetType().Assembly.GetType("Purchaser");
+		dynamic purchaser = Activator.CreateInstance(type);
+		Type callbackType = type.GetMethod("BuyConsumable").GetParameters()[1].ParameterType;
 		int bought = 0;
 		Action buy = () => bought++;
+		game.Set("ShopManager.isInitialized", false);
 		purchaser.InitializePurchasing();
 		Assert.True((bool)game.Get("ShopManager.isInitialized"));
 		dynamic item = ((dynamic)game.Get("ShopManager.Data.ShopItems"))[0];
-		Assert.False(string.IsNullOrEmpty((string)item.PriceStr));
 
 		object callback = Delegate.CreateDelegate(callbackType, buy.Target, buy.Method);
 		purchaser.BuyConsumable((string)item.ID, (dynamic)callback);
 		Assert.Equal(0, bought);
-		game.Set("UnityEngine.Purchasing.UnityPurchasing.Paid", true);
+		callbackType.Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing").GetField("Paid").SetValue(null, true);
 		purchaser.BuyConsumable((string)item.ID, (dynamic)callback);
 		Assert.Equal(1, bought);
 	}

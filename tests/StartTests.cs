@@ -14,6 +14,7 @@ public class StartTests
 	public static GameRun FirstLaunch(System.Action<GameRun> setup = null)
 	{
 		var game = new GameRun();
+		game.Call("Random.InitState", 7);
 		setup?.Invoke(game);
 		game.DoAll("wait 6", Name + " Ann", Yes, "wait 3");
 		return game;
