@@ -1,7 +1,8 @@
 /*
  * A fresh run of the game for one test: the game and its stand-ins are loaded anew in a load
  * context of their own, so that every static starts clean, as in a new process; the save folder
- * is a new temporary folder unless one is handed in. The start (Program.Setup) builds the scenes.
+ * is a new temporary folder unless one is handed in, and the random numbers start from one seed.
+ * The start (Program.Setup) builds the scenes.
  */
 using System;
 using System.IO;
@@ -31,6 +32,7 @@ public sealed class GameRun
 		Stubs = context.LoadFromAssemblyPath(Path.Combine(Folder, "Stubs.dll"));
 		Game = context.LoadFromAssemblyPath(Path.Combine(Folder, "Game.dll"));
 		Host = Stubs.GetType("UnityEngine.EngineHost");
+		Stubs.GetType("UnityEngine.Random").GetMethod("InitState").Invoke(null, new object[] { 1 });
 		Game.GetType("Program").GetMethod("Setup").Invoke(null, null);
 		Host.GetMethod("Start").Invoke(null, new object[] { scene });
 	}

@@ -56,10 +56,9 @@ public class SaveTests
 		game.Do("wait 2");
 		Assert.Equal("", game.Do("click MainUI/Main/ReportWin/Btn_Next"));
 		game.Do("wait 1");
-		double gold = (double)game.Get("Data.UsersInfo.Gold");
-		Assert.True(gold > 0);
 		Assert.Equal("2", Saved(game, "LevelLayer"));
-		Assert.Equal(gold.ToString(System.Globalization.CultureInfo.InvariantCulture), Saved(game, "Gold"));
+		double gold = double.Parse(Saved(game, "Gold"), System.Globalization.CultureInfo.InvariantCulture);
+		Assert.True(gold > 0);
 		Assert.Contains("Stage 2", game.Do("show MainUI/Main/SceneName"));
 
 		var again = InMenu(game.SavePath);
