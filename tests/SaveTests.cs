@@ -76,7 +76,9 @@ public class SaveTests
 		Assert.Contains("赔偿", dialog);
 		Assert.Equal("", game.Get("Data.UsersInfo.PlayerName"));
 		Assert.Equal(0.0, game.Get("Data.UsersInfo.Gold"));
-		Assert.Equal(game.Get("Config.Instance.Compensation_Diamond"), game.Get("Data.UsersInfo.Diamond"));
+		Assert.Contains("100钻石[-]和[FF2900]200碎片", dialog);
+		Assert.Equal(100, game.Get("Data.UsersInfo.Diamond"));
+		Assert.Equal(200, game.Get("Data.UsersInfo.Chip"));
 		Assert.False((bool)game.Get("Config.IsCompensation"));
 		Assert.Equal("1", Saved(game, "LevelLayer"));
 	}

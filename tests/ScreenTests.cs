@@ -104,17 +104,30 @@ public class ScreenTests
 		Assert.False((bool)again.Get("Data.UsersInfo.Sound"));
 	}
 
-	[Fact]
-	public void ShopSellsGoldForDiamondsAndRefusesWhenShort()
+	[Theory]
+	[InlineData("Gold", 500.0)]
+	[InlineData("Chip", 100)]
+	public void ShopSellsGoldAndChipsForDiamondsAndRefusesWhenShort(string tab, object count)
 	{
 		var game = SaveTests.InMenu(null, "<Diamond>60</Diamond>");
-		game.DoAll("click MainUI/Main/StatuBar/Gold/Buy", "wait 1");
-		Assert.Equal("", game.Do("click MainUI/Main/Shop/Gold/Btn_Buy"));
+		game.DoAll("click MainUI/Main/StatuBar/" + tab + "/Buy", "wait 1");
+		Assert.Equal("", game.Do("click MainUI/Main/Shop/" + tab + "/Btn_Buy"));
 		game.Do("wait 1");
 		Assert.Equal(10, game.Get("Data.UsersInfo.Diamond"));
-		Assert.Equal(500.0, game.Get("Data.UsersInfo.Gold"));
-		Assert.Contains("Btn_Buy  sprite Btn_Lock", game.Do("show MainUI/Main/Shop/Gold"));
-		Assert.StartsWith("disabled", game.Do("click MainUI/Main/Shop/Gold/Btn_Buy"));
-		Assert.Equal(500.0, game.Get("Data.UsersInfo.Gold"));
+		Assert.Equal(count, game.Get("Data.UsersInfo." + tab));
+		Assert.Contains("Btn_Buy  sprite Btn_Lock", game.Do("show MainUI/Main/Shop/" + tab));
+		Assert.StartsWith("disabled", game.Do("click MainUI/Main/Shop/" + tab + "/Btn_Buy"));
+		Assert.Equal(count, game.Get("Data.UsersInfo." + tab));
+	}
+
+	[Fact]
+	public void HerosFullSetBonusShownOnTheEquipScreenRaisesItsDPS()
+	{
+		string set = string.Concat(new[] { 102, 202, 302, 402 }.Select(id => "<Equip><ID>" + id + "</ID><Lv>0</Lv><Owner>1</Owner></Equip>"));
+		var game = SaveTests.InMenu(null, "<HerosLv><int>1</int>" + string.Concat(Enumerable.Repeat("<int>0</int>", 19)) + "</HerosLv><Equips>" + set + "</Equips>");
+		game.DoAll("click MainUI/Main/Home/Btn_Hero", "wait 1", "click MainUI/Main/Hero/HeroList/ListPanel/HeroItem1", "wait 1", "click MainUI/Main/Hero/Role/Equips/Child0", "wait 1");
+		Assert.Contains("Damage bonus+20.0 %", game.Do("show MainUI/Main/Equip/Item/SuitList/Param"));
+		// (2 + 5 damage) * (1 + 0.1 chest + 0.2 set) * 1.1 speed = 10.01; without the set 8.47
+		Assert.Contains("label \"DPS:10\"", game.Do("show MainUI/Main/Hero/Role/DMG"));
 	}
 }

@@ -14,6 +14,7 @@ public class ServiceTests
 		var game = SaveTests.InMenu();
 		game.DoAll("click MainUI/Main/StatuBar/Diamond/Buy", "wait 1", Pack, "wait 1");
 		Assert.Contains("支付失败", game.Do("show MainUI/Main/Dialog/Panel/Text"));
+		Assert.Contains("Price  label \"￥6.00\"", game.Do("show MainUI/Main/Shop/Diamond/Grid/Item1"));
 		Assert.Equal(0, game.Get("Data.UsersInfo.Diamond"));
 
 		game.DoAll("click MainUI/Main/Dialog/Panel/BtnOk", "wait 1");
@@ -26,12 +27,11 @@ public class ServiceTests
 	public void OnlyTheFirstShareOfTheDayFliesDiamonds()
 	{
 		var game = SaveTests.InMenu();
-		game.Set("Config.Instance.ShareDiamond", 7);
 		game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
-		Assert.Equal(7, game.Get("Data.UsersInfo.Diamond"));
+		Assert.Equal(10, game.Get("Data.UsersInfo.Diamond"));
 		Assert.True((bool)game.Get("Data.UsersInfo.IsShare"));
 		game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
-		Assert.Equal(7, game.Get("Data.UsersInfo.Diamond"));
+		Assert.Equal(10, game.Get("Data.UsersInfo.Diamond"));
 	}
 
 	[Fact]

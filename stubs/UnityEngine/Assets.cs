@@ -69,6 +69,11 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
+        /// <summary>An empty curve, as the XML serializer makes one before it reads the keys.</summary>
+        public AnimationCurve() : this(new Keyframe[0])
+        {
+        }
+
         public AnimationCurve(params Keyframe[] keys)
         {
             this.keys = keys ?? new Keyframe[0];
