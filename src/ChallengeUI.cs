@@ -163,8 +163,9 @@ public class ChallengeUI
 
         if (reward.Type == RewardType.Gold)
         {
-            int count = GHTool.GetShortInDouble(ref reward.Value);
-            iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", new double[] { reward.Value, count }));
+            double value = reward.Value;
+            int count = GHTool.GetShortInDouble(ref value);
+            iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", new double[] { value, count }));
         }
         else
             iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", reward.Value));

@@ -113,7 +113,7 @@ public class EquipManager : MonoBehaviour
         for (int i = 0; i < EquipsUesd.Count; i++)
         {
             Equip equip = EquipsUesd[i];
-            equip.Owner = 0;
+            equip.Owner = (int)OwnerType.None;
         }
         EquipsBag.AddRange(EquipsUesd);
         EquipsUesd.Clear();

@@ -838,6 +838,7 @@ public class EquipUI
 			}
 			EquipManager.EquipsUesd.Remove(TargetEquip);
 			EquipManager.EquipsBag.Add(TargetEquip);
+			TargetEquip.Owner = (int)OwnerType.None;
 			GlobalState.UpdateState();
 			Main.ResetEquipList(Method);
 			ShowUI(false);
@@ -853,6 +854,7 @@ public class EquipUI
 			}
 			EquipManager.EquipsUesd.Remove(TargetEquip);
 			EquipManager.EquipsBag.Add(TargetEquip);
+			TargetEquip.Owner = (int)OwnerType.None;
 			GlobalState.UpdateState();
 			Main.ResetEquipList(Method);
 			ShowUI(false);

@@ -25,7 +25,7 @@ public static class GHTool
         }
         if (value < 1000)
         {
-            return Math.Floor(value).ToString("0");
+            return Math.Floor(value * (1 + 1e-6)).ToString("0");
         }
 
         int unit = (int)Math.Floor(Math.Log10(value) / 3);

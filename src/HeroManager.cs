@@ -194,7 +194,7 @@ public class HeroManager : MonoBehaviour
     public static double GetLvUpGold(int index, int level)
     {
         double price = 0;
-        int lv = Data.UsersInfo.HerosLv[index];
+        int lv = Data.UsersInfo.HerosLv[index] - 1;
         HeroData value = HeroDataList[index];
         List<HeroData.LevelParam> lvValue = value.Level_Damage;
         for (;lv < lvValue.Count && level > 0; lv++, level--)

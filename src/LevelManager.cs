@@ -792,10 +792,9 @@ public class LevelManager : MonoBehaviour
         List<Equip> constants = EquipManager.ArtifactList;
         List<DropItem> items = LevelCurrent.DropItems;
         int total = 0;
-        DropItem preItem = null;
         // Equip entries whose ItemID appears in ArtifactList are removed. Their share, the
-        // difference between their Change and that of the entry visited just before, is collected
-        // in total.
+        // difference between their Change and that of the entry before them in the list, is
+        // collected in total.
         for (int di = items.Count - 1; di >= 0; di--)
         {
             DropItem info = items[di];
@@ -805,9 +804,9 @@ public class LevelManager : MonoBehaviour
                 {
                     if (constants[u].ID == info.ItemID)
                     {
-                        if (preItem != null)
+                        if (di > 0)
                         {
-                            total += info.Change - preItem.Change;
+                            total += info.Change - items[di - 1].Change;
                         }
                         else
                         {
@@ -818,7 +817,6 @@ public class LevelManager : MonoBehaviour
 					}
 				}
 			}
-			preItem = info;
 		}
 		//如果总概率大于0
 		if (total > 0)

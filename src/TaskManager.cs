@@ -191,7 +191,7 @@ public class TaskManager : MonoBehaviour
 		bool isNotice = false;
 		for (int i = 0; i < Tasks.Length; i++) {
 			Task task = Tasks [i];
-			if (task.isFinish) {
+			if (task.isFinish && !task.isGet) {
 				isNotice = true;
 				break;
 			}

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -116,5 +117,38 @@ public class BattleTests
 		game.DoAll("wait 1", "click MainUI/Main/SkillBar/Skill0", "wait 1");
 		Assert.Equal(1e9 - damage * 3, HP(game));
 		Assert.Contains("LiYa  spine DaiJi", game.Do("show LiYa"));
+	}
+
+	[Fact]
+	public void HasteRaisesTheHeroDpsLabelByHalf()
+	{
+		var game = StartTests.FirstLaunch(g =>
+		{
+			((int[])g.Get("Data.UsersInfo.HerosLv"))[0] = 1;
+			g.Call("Data.UsersInfo.SendHeros.Add", 0);
+			((int[])g.Get("Data.UsersInfo.SkillLv"))[4] = 1;
+		});
+		Assert.Contains("Value  label \"2\"", game.DoAll(CloseGuide, "wait 1", "show MainUI/Main/DPS/Hero"));
+		Assert.Contains("Value  label \"3\"", game.DoAll("click MainUI/Main/SkillBar/Skill4", "wait 1", "show MainUI/Main/DPS/Hero"));
+	}
+
+	[Fact]
+	public void StageWhoseArtifactIsOwnedStillDropsEquipment()
+	{
+		var game = SaveTests.InMenu(null, "<LevelLayer>2</LevelLayer><PlayerLevel>200</PlayerLevel><Equips>" + SaveTests.Equip(502, 0, -1) + "</Equips>");
+		game.DoAll("click MainUI/Main/Home/LevelCircle", "wait 1", "click MainUI/Main/Team/Btn_Start", "wait 3");
+		var drops = new List<string>();
+		for (int clear = 0; clear < 10 && !drops.Contains("Chest_1"); clear++)
+		{
+			for (int i = 0; i < 100 && !game.Do("show MainUI/Main/ReportWin").Contains("ReportWin"); i++)
+			{
+				game.DoAll("tap 800 360", "wait 0.3");
+			}
+			string item = game.DoAll("wait 5", "show MainUI/Main/ReportWin/ChestOpen/Mask/Item");
+			drops.Add(Regex.Match(item, "Item  sprite (\\w+)").Groups[1].Value);
+			game.DoAll("click MainUI/Main/ReportWin/Btn_Replay", "wait 3");
+		}
+		Assert.Contains("Chest_1", drops);
+		Assert.Contains("Stage 2", game.Do("show MainUI/Main/SceneName"));
 	}
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
@@ -96,5 +97,60 @@ public class SaveTests
 		var again = InMenu(game.SavePath);
 		dynamic challenge = again.Call("ChallengeManager.GetChallenge");
 		Assert.Equal(4321.0, (double)challenge.Levels[0].HP);
+	}
+
+	/// <summary>
+	/// Save XML for the heroes' levels: the first hero at the given level, the others not hired.
+	/// </summary>
+	public static string FirstHero(int level)
+	{
+		return "<HerosLv><int>" + level + "</int>" + string.Concat(Enumerable.Repeat("<int>0</int>", 19)) + "</HerosLv>";
+	}
+
+	/// <summary>
+	/// Save XML for one item: owner 0 is the player, 1 the first hero, -1 the bag.
+	/// </summary>
+	public static string Equip(int id, int lv, int owner)
+	{
+		return "<Equip><ID>" + id + "</ID><Lv>" + lv + "</Lv><Owner>" + owner + "</Owner></Equip>";
+	}
+
+	/// <summary>
+	/// Saves by the back key's yes, starts again, asserts that the player's slots are empty and shows the bag.
+	/// </summary>
+	static string BagAfterARestart(GameRun game)
+	{
+		game.DoAll("key Escape", "wait 1", "click MainUI/Main/Dialog/Panel/BtnYes", "wait 5");
+		var again = InMenu(game.SavePath);
+		again.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1", "click MainUI/Main/Player/ListPanel/Tab_Equipment", "wait 1");
+		Assert.DoesNotContain("Icon", again.Do("show MainUI/Main/Player/Role/Equips"));
+		return again.Do("show MainUI/Main/Player/ListPanel/EquipList");
+	}
+
+	[Fact]
+	public void RemovedEquipmentIsInTheBagAfterARestart()
+	{
+		var game = InMenu(null, FirstHero(1) + "<Equips>" + Equip(102, 0, 0) + Equip(402, 0, 1) + "</Equips>");
+		game.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1", "click MainUI/Main/Player/Role/Equips/Child0", "wait 1",
+			"click MainUI/Main/Equip/Item/Btn_Remove", "wait 1", "click MainUI/Main/Player/ListPanel/Btn_Close", "wait 1");
+		game.DoAll("click MainUI/Main/Home/Btn_Hero", "wait 1", "click MainUI/Main/Hero/HeroList/ListPanel/HeroItem1", "wait 1",
+			"click MainUI/Main/Hero/Role/Equips/Child3", "wait 1", "click MainUI/Main/Equip/Item/Btn_Remove", "wait 1");
+		string bag = BagAfterARestart(game);
+		Assert.Contains("Icon  sprite Weapon_2", bag);
+		Assert.Contains("Icon  sprite Shoe_2", bag);
+	}
+
+	[Fact]
+	public void EvolutionPutsAllWornEquipmentInTheBagAfterARestart()
+	{
+		var game = InMenu(null, "<PlayerLevel>39</PlayerLevel>" + FirstHero(1) + "<Equips>" + Equip(102, 0, 0) + Equip(401, 0, 0) + Equip(101, 2, 1) + Equip(201, 0, 1) + "</Equips>");
+		game.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1", "click MainUI/Main/Player/Evolute/Panel/BtnYes", "wait 3");
+		Assert.Equal(1, game.Get("Data.UsersInfo.EvolutionCount"));
+		string bag = BagAfterARestart(game);
+		foreach (string icon in new[] { "Weapon_2", "Shoe_1", "Weapon_1", "Chest_1" })
+		{
+			Assert.Contains("Icon  sprite " + icon, bag);
+		}
+		Assert.Contains("Lv  sprite ItemLv2", bag);
 	}
 }

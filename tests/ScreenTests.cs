@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -44,6 +45,7 @@ public class ScreenTests
 		game.DoAll("key Escape", "wait 1", "click MainUI/Main/Dialog/Panel/BtnYes", "wait 5");
 
 		var again = SaveTests.InMenu(game.SavePath);
+		Assert.DoesNotContain("Notice", again.Do("show MainUI/Main/Home/Btn_Task"));
 		again.DoAll("click MainUI/Main/Home/Btn_Task", "wait 1");
 		Assert.Contains("Btn_Lock", again.Do("show " + Task + "1/Btn_Get"));
 	}
@@ -116,5 +118,44 @@ public class ScreenTests
 		Assert.Contains("Btn_Buy  sprite Btn_Lock", game.Do("show MainUI/Main/Shop/Gold"));
 		Assert.StartsWith("disabled", game.Do("click MainUI/Main/Shop/Gold/Btn_Buy"));
 		Assert.Equal(500.0, game.Get("Data.UsersInfo.Gold"));
+	}
+
+	[Fact]
+	public void HeroLevelUpChargesTheCostItShows()
+	{
+		var game = SaveTests.InMenu(null, "<Gold>55</Gold>" + SaveTests.FirstHero(5));
+		string button = game.DoAll("click MainUI/Main/Home/Btn_Hero", "wait 1", "click MainUI/Main/Hero/HeroList/ListPanel/HeroItem1", "wait 1", "show MainUI/Main/Hero/Role/Btn_LvUp");
+		Assert.Contains("Btn_LvUp  sprite Btn_2", button);
+		Assert.Contains("Cost  label \"50\"", button);
+		game.DoAll("click MainUI/Main/Hero/Role/Btn_LvUp", "wait 1");
+		Assert.Equal(5.0, game.Get("Data.UsersInfo.Gold"));
+		Assert.Contains("Lv.6", game.Do("show MainUI/Main/Hero/Role/Lv"));
+	}
+
+	[Fact]
+	public void ChallengeDayShowsTheSameRewardAfterItWasPaid()
+	{
+		var game = SaveTests.InMenu(null, "<PlayerLevel>200</PlayerLevel>");
+		game.DoAll("click MainUI/Main/Home/Btn_Boss", "wait 1", "click MainUI/Main/Challenge/Btn_Start", "wait 1", "click MainUI/Main/Team/Btn_Start", "wait 3");
+		for (int i = 0; i < 60 && game.Do("scene").Trim() == "Game"; i++)
+		{
+			game.DoAll("tap 800 360", "wait 0.3");
+		}
+		game.DoAll("wait 5", "click MainUI/Main/Challenge/Border/Btn_Close", "wait 2", "click MainUI/Main/Home/LevelCircle", "wait 1", "click MainUI/Main/Team/Btn_Start", "wait 3");
+		game.DoAll("click MainUI/Main/BtnPause", "wait 1", "click MainUI/Main/Menu/Border/Btn_Home", "wait 4", "click MainUI/Main/Home/Btn_Boss", "wait 1");
+		Assert.Contains("Value  label \"+ 1.00K\"", game.Do("show MainUI/Main/Challenge/Days/Day0"));
+	}
+
+	[Fact]
+	public void StoredRecordWithoutAnIdIsUpdatedNotCopied()
+	{
+		var game = SaveTests.InMenu(Store(3, 5, 0));
+		string file = Path.Combine(game.SavePath, "LeanCloud.json");
+		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"objectId\": \"\\w+\",", ""));
+		File.Delete(Path.Combine(game.SavePath, "Save.xml"));
+		var again = SaveTests.InMenu(game.SavePath, "<LevelLayer>4</LevelLayer>");
+		Assert.Single(Regex.Matches(File.ReadAllText(file), "\"Ann\""));
+		string text = again.DoAll("click MainUI/Main/Home/Btn_Rank", "wait 1", "show MainUI/Main/Rank");
+		Assert.Contains("Player\n    Number  label \"2\"", text);
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for LeanCloud's online storage service: a small in-process store kept in the JSON file
 // <Application.persistentDataPath>/LeanCloud.json, shaped {"ClassName":[{"objectId":"...","Field":value,...},...],...}.
-// The file is read on every call (the data path may change between tests) and written after every save.
+// The file is read on every call (the data path may change between tests) and written after every save
+// and when a record first gets its objectId.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +20,7 @@ namespace LeanCloud
         }
 
         /// <summary>
-        /// Every class with its records; records without an objectId get one.
+        /// Every class with its records; records without an objectId get one, written back once.
         /// </summary>
         internal static Dictionary<string, List<Dictionary<string, object>>> Load()
         {
@@ -33,6 +34,7 @@ namespace LeanCloud
             {
                 all = new Dictionary<string, List<Dictionary<string, object>>>();
             }
+            bool given = false;
             foreach (List<Dictionary<string, object>> records in all.Values)
             {
                 foreach (Dictionary<string, object> record in records)
@@ -40,8 +42,13 @@ namespace LeanCloud
                     if (!record.ContainsKey(IdField) || record[IdField] == null)
                     {
                         record[IdField] = NewId();
+                        given = true;
                     }
                 }
+            }
+            if (given)
+            {
+                Save(all);
             }
             return all;
         }
