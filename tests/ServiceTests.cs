@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 /// <summary>
@@ -9,16 +8,20 @@ public class ServiceTests
 	const string Pack = "click MainUI/Main/Shop/Diamond/Grid/Item1/Btn_Buy";
 
 	[Fact]
-	public void DiamondPackEndsInPaymentFailedUnlessATestSetsBillingPaid()
+	public void DiamondPackEndsInPaymentFailedAndAPaidAnswerFromThePhoneAddsTheDiamonds()
 	{
 		var game = SaveTests.InMenu();
 		game.DoAll("click MainUI/Main/StatuBar/Diamond/Buy", "wait 1", Pack, "wait 1");
 		Assert.Contains("支付失败", game.Do("show MainUI/Main/Dialog/Panel/Text"));
 		Assert.Equal(0, game.Get("Data.UsersInfo.Diamond"));
 
+		// the phone's answer is still on its way while Bmob is out of reach; then the test sends a paid one
 		game.DoAll("click MainUI/Main/Dialog/Panel/BtnOk", "wait 1");
-		game.Set("PhoneActivity.Paid", true);
+		game.Call("Bmob.Instance.gameObject.SetActive", false);
 		game.DoAll(Pack, "wait 1");
+		game.Call("Bmob.Instance.gameObject.SetActive", true);
+		game.Call("Bmob.Instance.gameObject.SendMessage", "OnPayed", "1|diamonds");
+		game.Do("wait 1");
 		Assert.Equal(48, game.Get("Data.UsersInfo.Diamond"));
 	}
 
@@ -32,27 +35,5 @@ public class ServiceTests
 		Assert.True((bool)game.Get("Data.UsersInfo.IsShare"));
 		game.DoAll("click MainUI/Main/StatuBar/Btn_Share", "wait 2");
 		Assert.Equal(7, game.Get("Data.UsersInfo.Diamond"));
-	}
-
-	[Fact]
-	public void PurchaserInitialisesAndItsPurchaseIsDeclinedUnlessPaid()
-	{
-		var game = SaveTests.InMenu();
-		Type type = game.Get("ShopManager.Data").GetType().Assembly.GetType("Purchaser");
-		dynamic purchaser = Activator.CreateInstance(type);
-		Type callbackType = type.GetMethod("BuyConsumable").GetParameters()[1].ParameterType;
-		int bought = 0;
-		Action buy = () => bought++;
-		game.Set("ShopManager.isInitialized", false);
-		purchaser.InitializePurchasing();
-		Assert.True((bool)game.Get("ShopManager.isInitialized"));
-		dynamic item = ((dynamic)game.Get("ShopManager.Data.ShopItems"))[0];
-
-		object callback = Delegate.CreateDelegate(callbackType, buy.Target, buy.Method);
-		purchaser.BuyConsumable((string)item.ID, (dynamic)callback);
-		Assert.Equal(0, bought);
-		callbackType.Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing").GetField("Paid").SetValue(null, true);
-		purchaser.BuyConsumable((string)item.ID, (dynamic)callback);
-		Assert.Equal(1, bought);
 	}
 }

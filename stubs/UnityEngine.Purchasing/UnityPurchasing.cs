@@ -1,7 +1,6 @@
 // Stand-in for Unity IAP's (UnityEngine.Purchasing) set-up and store: ConfigurationBuilder, StandardPurchasingModule,
 // UnityPurchasing.Initialize and the store behind it. The store is a billing stand-in: it initialises with the products
 // it is given (it knows no prices: 0, empty price text), and a purchase fails as declined (PaymentDeclined).
-// Only a test may switch it to paid (UnityPurchasing.Paid), then a purchase goes to ProcessPurchase.
 using System;
 using System.Collections.Generic;
 
@@ -46,11 +45,6 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public static class UnityPurchasing
     {
-        /// <summary>
-        /// Test-only switch: when true a purchase succeeds. Nothing in the game sets it.
-        /// </summary>
-        public static bool Paid;
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             if (builder.Products.Count == 0)
@@ -82,11 +76,8 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            Debug.Log(string.Format("Store >> purchase {0}: {1}", product.definition.id, UnityPurchasing.Paid ? "paid" : "declined"));
-            if (UnityPurchasing.Paid)
-                listener.ProcessPurchase(new PurchaseEventArgs(product));
-            else
-                listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+            Debug.Log(string.Format("Store >> purchase {0}: declined", product.definition.id));
+            listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
         }
 
         public T GetExtension<T>() where T : IStoreExtension

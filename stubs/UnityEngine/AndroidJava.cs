@@ -1,7 +1,7 @@
 // Stand-in for Unity's Java bridge (AndroidJavaClass/AndroidJavaObject) and the phone side behind it: the only Java
 // class here is com.unity3d.player.UnityPlayer, whose static field currentActivity stands in for the phone's activity.
 // The activity's PayFor is a billing stand-in: it answers unpaid, by sending OnPayed with "0|<name>" to the Bmob
-// object, as the phone side would. Only a test may switch it to paid (PhoneActivity.Paid), then it answers "1|<name>".
+// object, as the phone side would.
 using System;
 
 namespace UnityEngine
@@ -44,11 +44,6 @@ namespace UnityEngine
     /// </summary>
     public class PhoneActivity : AndroidJavaObject
     {
-        /// <summary>
-        /// Test-only switch: when true a payment succeeds. Nothing in the game sets it.
-        /// </summary>
-        public static bool Paid;
-
         internal static readonly PhoneActivity Current = new PhoneActivity();
 
         public override void Call(string methodName, params object[] args)
@@ -60,10 +55,10 @@ namespace UnityEngine
             }
             string name = args.Length > 1 ? Convert.ToString(args[1]) : string.Empty;
             string price = args.Length > 3 ? Convert.ToString(args[3], System.Globalization.CultureInfo.InvariantCulture) : string.Empty;
-            Debug.Log(string.Format("Phone >> PayFor {0} ({1}): {2}", name, price, Paid ? "paid" : "not paid"));
+            Debug.Log(string.Format("Phone >> PayFor {0} ({1}): not paid", name, price));
             GameObject receiver = GameObject.Find("Bmob");
             if (receiver != null)
-                receiver.SendMessage("OnPayed", (Paid ? "1|" : "0|") + name);
+                receiver.SendMessage("OnPayed", "0|" + name);
         }
     }
 }
