@@ -84,11 +84,5 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public class PurchaseEventArgs
     {
-        public Product purchasedProduct { get; private set; }
-
-        internal PurchaseEventArgs(Product product)
-        {
-            purchasedProduct = product;
-        }
     }
 }

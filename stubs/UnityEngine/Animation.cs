@@ -74,12 +74,6 @@ namespace UnityEngine
             get { return time / length; }
             set { time = value * length; }
         }
-
-        public bool enabled
-        {
-            get { return playing; }
-            set { playing = value; }
-        }
     }
 
     /// <summary>Legacy animation: named states sharing the default clip; events fire as play passes them.</summary>
@@ -130,17 +124,6 @@ namespace UnityEngine
             }
         }
 
-        public bool IsPlaying(string animName)
-        {
-            AnimationState s;
-            return states.TryGetValue(animName, out s) && s.playing;
-        }
-
-        public bool Play()
-        {
-            return Play(clip.name);
-        }
-
         /// <summary>Plays from the state's current time at its speed; the other states stop.</summary>
         public bool Play(string animName)
         {
@@ -152,22 +135,6 @@ namespace UnityEngine
             state.playing = true;
             state.fresh = true;
             return true;
-        }
-
-        public void Stop()
-        {
-            foreach (AnimationState s in states.Values)
-            {
-                s.playing = false;
-                s.time = 0;
-            }
-        }
-
-        public void Stop(string animName)
-        {
-            AnimationState s = this[animName];
-            s.playing = false;
-            s.time = 0;
         }
 
         internal override void CopyTo(Component clone)

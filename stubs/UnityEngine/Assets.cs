@@ -1,15 +1,9 @@
 // Stand-in for the Unity engine: assets (AudioClip, Sprite, TextAsset) and AnimationCurve.
-using System.Text;
-
 namespace UnityEngine
 {
     /// <summary>A blank sound clip known by its name.</summary>
     public class AudioClip : Object
     {
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     /// <summary>A blank sprite known by its name.</summary>
@@ -31,11 +25,6 @@ namespace UnityEngine
         {
             get { return content; }
         }
-
-        public byte[] bytes
-        {
-            get { return Encoding.UTF8.GetBytes(content); }
-        }
     }
 
     /// <summary>A key of an AnimationCurve.</summary>
@@ -53,14 +42,6 @@ namespace UnityEngine
             inTangent = 0;
             outTangent = 0;
         }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     /// <summary>A curve through keys: cubic Hermite with the keys' tangents, clamped outside the keys.</summary>
@@ -73,11 +54,6 @@ namespace UnityEngine
         {
             this.keys = keys ?? new Keyframe[0];
             System.Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time));
-        }
-
-        public int length
-        {
-            get { return keys.Length; }
         }
 
         public float Evaluate(float t)

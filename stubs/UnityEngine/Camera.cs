@@ -5,10 +5,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 3.6f;
-        public bool orthographic = true;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public int cullingMask = -1;
-        public float depth;
 
         public static Camera main
         {

@@ -30,12 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return go.tag; }
-            set { go.tag = value; }
-        }
-
         public bool CompareTag(string t)
         {
             return go.tag == t;
@@ -49,46 +43,6 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             return go.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return go.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return go.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            go.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            go.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            go.SendMessage(methodName, value, options);
         }
 
         /// <summary>Text view: what the component shows on screen, or null (NGUI widgets override it).</summary>
@@ -125,11 +79,6 @@ namespace UnityEngine
                     Engine.Call(this, value ? "OnEnable" : "OnDisable");
                 }
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && go != null && go.activeInHierarchy; }
         }
     }
 }

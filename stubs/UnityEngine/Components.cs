@@ -4,7 +4,6 @@ namespace UnityEngine
     /// <summary>Base of renderers.</summary>
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
         public string sortingLayerName = "Default";
     }
@@ -20,7 +19,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
 
         protected internal override string ShowText()
         {
@@ -58,10 +56,6 @@ namespace UnityEngine
         {
             isPlaying = false;
         }
-
-        public void Clear()
-        {
-        }
     }
 
     /// <summary>Plays sound clips (silently here).</summary>
@@ -69,8 +63,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-        public bool mute;
 
         public bool isPlaying { get; private set; }
 
@@ -82,10 +74,6 @@ namespace UnityEngine
         public void Stop()
         {
             isPlaying = false;
-        }
-
-        public void PlayOneShot(AudioClip c)
-        {
         }
 
         public void PlayOneShot(AudioClip c, float volumeScale)

@@ -425,7 +425,7 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Copies what the engine would serialize: public (or [SerializeField]) fields of game classes,
+        /// <summary>Copies what the engine would serialize: public fields of game classes,
         /// every field of stand-in classes; values, strings, engine objects (remapped into the clone) and arrays/lists of them.</summary>
         private static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
@@ -438,7 +438,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (!stand && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
+                    if (!stand && !f.IsPublic)
                     {
                         continue;
                     }
@@ -510,11 +510,5 @@ namespace UnityEngine
             }
             return false;
         }
-    }
-
-    /// <summary>Marks a private field as serialized (copied by Instantiate).</summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal static string activeScene = "";
         private static string pendingScene;
         private static AsyncOperation pendingOperation;
-        private static bool initialized;
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
         public static bool QuitRequested
@@ -37,43 +36,18 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        /// <summary>Destroys every scene object and clears scenes, input, time and pending work (for tests).</summary>
-        public static void Reset()
-        {
-            foreach (GameObject go in Engine.Roots())
-            {
-                Engine.DestroyNow(go);
-            }
-            Engine.Coroutines.Clear();
-            Engine.Invokes.Clear();
-            Engine.Destroys.Clear();
-            Engine.Behaviours.RemoveAll(b => b.destroyed);
-            scenes.Clear();
-            activeScene = "";
-            pendingScene = null;
-            pendingOperation = null;
-            quit = false;
-            Input.Reset();
-            Time.Reset();
-            Physics2D.Reset();
-        }
-
-        /// <summary>Runs every [RuntimeInitializeOnLoadMethod] once per process, then builds the scene.</summary>
+        /// <summary>Runs every [RuntimeInitializeOnLoadMethod], then builds the scene.</summary>
         public static void Start(string scene)
         {
-            if (!initialized)
+            foreach (MethodInfo m in Initializers())
             {
-                initialized = true;
-                foreach (MethodInfo m in Initializers())
+                try
                 {
-                    try
-                    {
-                        m.Invoke(null, null);
-                    }
-                    catch (TargetInvocationException ex)
-                    {
-                        Debug.LogException(ex.InnerException ?? ex);
-                    }
+                    m.Invoke(null, null);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    Debug.LogException(ex.InnerException ?? ex);
                 }
             }
             LoadNow(scene);
@@ -348,10 +322,8 @@ namespace UnityEngine
         private static string Hold(float x, float y, float seconds)
         {
             Input.mousePos = new Vector3(x, y, 0);
-            Input.mouseHeld = true;
             Input.mouseDown = true;
             Wait(seconds);
-            Input.mouseHeld = false;
             Input.mouseUp = true;
             Frames(1);
             return "";

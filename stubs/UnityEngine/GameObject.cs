@@ -16,11 +16,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -29,15 +24,6 @@ namespace UnityEngine
             tr.go = this;
             components.Add(tr);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] types)
-            : this(name)
-        {
-            foreach (Type t in types)
-            {
-                AddComponent(t);
-            }
         }
 
         public Transform transform
@@ -197,11 +183,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -232,25 +213,6 @@ namespace UnityEngine
             Engine.SendMessage(this, methodName, value, true);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Engine.SendMessage(this, methodName, null, false);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.SendMessage(this, methodName, value, true);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Engine.SendMessage(this, methodName, value, value != null);
-            foreach (Transform child in tr.children.ToArray())
-            {
-                child.go.BroadcastMessage(methodName, value, options);
-            }
-        }
-
         /// <summary>Finds an existing root by the first segment of the path, then goes on like Transform.Find.</summary>
         public static GameObject Find(string path)
         {
@@ -271,23 +233,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string t)
-        {
-            foreach (GameObject go in Engine.Objects)
-            {
-                if (go.tag == t && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string t)
-        {
-            return FindWithTag(t);
         }
     }
 }

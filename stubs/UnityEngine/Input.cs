@@ -6,17 +6,12 @@ namespace UnityEngine
     /// <summary>Phase of a touch.</summary>
     public enum TouchPhase
     {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Began
     }
 
     /// <summary>One finger on the screen.</summary>
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -43,7 +38,6 @@ namespace UnityEngine
     {
         internal static readonly List<Touch> touches = new List<Touch>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        internal static bool mouseHeld;
         internal static bool mouseDown;
         internal static bool mouseUp;
         internal static Vector3 mousePos;
@@ -73,17 +67,7 @@ namespace UnityEngine
             return button == 0 && mouseUp;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && mouseHeld;
-        }
-
         public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return keysDown.Contains(key);
         }
@@ -95,13 +79,6 @@ namespace UnityEngine
             keysDown.Clear();
             mouseDown = false;
             mouseUp = false;
-        }
-
-        internal static void Reset()
-        {
-            EndFrame();
-            mouseHeld = false;
-            mousePos = Vector3.zero;
         }
     }
 }

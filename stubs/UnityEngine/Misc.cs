@@ -14,11 +14,6 @@ namespace UnityEngine
             Engine.Out.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Engine.Out.WriteLine("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Engine.Out.WriteLine("Error: " + message);
@@ -33,7 +28,6 @@ namespace UnityEngine
     /// <summary>Platforms the code compares with.</summary>
     public enum RuntimePlatform
     {
-        WindowsPlayer,
         OSXPlayer,
         LinuxPlayer,
         IPhonePlayer,
@@ -77,11 +71,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return false; }
-        }
-
         public static void Quit()
         {
             EngineHost.quit = true;
@@ -99,14 +88,12 @@ namespace UnityEngine
         Chinese,
         ChineseSimplified,
         ChineseTraditional,
-        English,
-        Unknown
+        English
     }
 
     /// <summary>Screen orientations the code sets.</summary>
     public enum ScreenOrientation
     {
-        Portrait,
         LandscapeLeft,
         LandscapeRight,
         AutoRotation
@@ -173,11 +160,6 @@ namespace UnityEngine
             return (float)(min + u * (max - min));
         }
 
-        public static float value
-        {
-            get { return (float)rng.NextDouble(); }
-        }
-
         public static Vector2 insideUnitCircle
         {
             get
@@ -201,48 +183,10 @@ namespace UnityEngine
         internal static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "UI", 5 } };
         internal static int next = 8;
 
-        public int value;
-
-        public static implicit operator int(LayerMask m)
-        {
-            return m.value;
-        }
-
-        public static implicit operator LayerMask(int v)
-        {
-            return new LayerMask { value = v };
-        }
-
         public static int NameToLayer(string layerName)
         {
             int l;
             return layerName != null && layers.TryGetValue(layerName, out l) ? l : -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> p in layers)
-            {
-                if (p.Value == layer)
-                {
-                    return p.Key;
-                }
-            }
-            return "";
-        }
-
-        public static int GetMask(params string[] names)
-        {
-            int mask = 0;
-            foreach (string n in names)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0)
-                {
-                    mask |= 1 << l;
-                }
-            }
-            return mask;
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: MonoBehaviour (coroutines, Invoke, print) and the yield instructions.
+// Stand-in for the Unity engine: MonoBehaviour (coroutines, InvokeRepeating) and the yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,11 +25,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(Engine.Invoke(this, methodName, null) as IEnumerator);
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null && routine.owner == this)
@@ -38,50 +33,9 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in Engine.Coroutines)
-            {
-                if (c.owner == this && c.root == routine)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Engine.Invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = -1 });
-        }
-
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.Invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.timeAsDouble + time, rate = repeatRate });
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.Invokes.RemoveAll(i => i.owner == this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.Invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.Invokes.Exists(i => i.owner == this && i.method == methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -101,16 +55,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Resumes a coroutine later in the frame (here: next frame).</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     /// <summary>A running coroutine: a stack of enumerators stepped once a frame.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal double resumeAt;
@@ -120,7 +68,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
 

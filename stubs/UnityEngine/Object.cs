@@ -61,31 +61,9 @@ namespace UnityEngine
             return name + " (" + GetType().Name + ")";
         }
 
-        public int GetInstanceID()
-        {
-            return base.GetHashCode();
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Engine.Clone(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Engine.Clone(original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T clone = (T)Engine.Clone(original, null);
-            Engine.GameObjectOf(clone).transform.position = position;
-            return clone;
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Engine.Clone(original, null);
         }
 
         public static void Destroy(Object obj)
@@ -141,18 +119,5 @@ namespace UnityEngine
             }
             return found.ToArray();
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-    }
-
-    /// <summary>Options of SendMessage (the stand-in never requires a receiver).</summary>
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
     }
 }

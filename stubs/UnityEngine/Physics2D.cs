@@ -78,11 +78,6 @@ namespace UnityEngine
         public bool isKinematic;
         public float mass = 1f;
 
-        public void AddForce(Vector2 force)
-        {
-            AddForce(force, ForceMode2D.Force);
-        }
-
         /// <summary>Impulse changes the velocity by force/mass; a force acts over one frame.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
@@ -95,39 +90,16 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
-        public Rigidbody2D rigidbody;
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 
-    /// <summary>The result of a 2D ray test; false-like when nothing was hit.</summary>
+    /// <summary>The result of a 2D ray test; its collider is null when nothing was hit.</summary>
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
 
         public Transform transform
         {
             get { return collider == null ? null : collider.transform; }
-        }
-
-        public Rigidbody2D rigidbody
-        {
-            get { return collider == null ? null : collider.attachedRigidbody; }
-        }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.collider != null;
         }
     }
 
@@ -153,27 +125,9 @@ namespace UnityEngine
                 {
                     bestZ = z;
                     hit.collider = c;
-                    hit.point = ray.origin;
                 }
             }
             return hit;
-        }
-
-        public static RaycastHit2D GetRayIntersection(Ray ray)
-        {
-            return GetRayIntersection(ray, float.PositiveInfinity, -1);
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point)
-        {
-            foreach (Collider2D c in Colliders())
-            {
-                if (c.OverlapPoint(point))
-                {
-                    return c;
-                }
-            }
-            return null;
         }
 
         private static List<Collider2D> Colliders()
@@ -188,11 +142,6 @@ namespace UnityEngine
                 }
             }
             return list;
-        }
-
-        internal static void Reset()
-        {
-            touching.Clear();
         }
 
         /// <summary>One frame: bodies fall and move, then new overlaps send trigger or collision messages.</summary>
@@ -264,8 +213,8 @@ namespace UnityEngine
                 }
                 else if (a.attachedRigidbody == null || b.attachedRigidbody == null)
                 {
-                    Engine.SendMessage(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, rigidbody = b.attachedRigidbody }, true);
-                    Engine.SendMessage(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, rigidbody = a.attachedRigidbody }, true);
+                    Engine.SendMessage(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b }, true);
+                    Engine.SendMessage(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a }, true);
                 }
             }
         }

@@ -12,12 +12,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation = true;
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0.9f; }
-        }
     }
 
     /// <summary>Loads assets from Resources/ in the output folder.</summary>
@@ -53,17 +47,6 @@ namespace UnityEngine
             if (type == typeof(Sprite))
             {
                 return new Sprite { name = path };
-            }
-            int slash = path.LastIndexOf('/');
-            if (slash > 0 && (type == typeof(GameObject) || type == typeof(AudioClip)))
-            {
-                foreach (Object o in LoadAll(path.Substring(0, slash), type))
-                {
-                    if (o.name == path.Substring(slash + 1))
-                    {
-                        return o;
-                    }
-                }
             }
             return null;
         }
@@ -147,7 +130,7 @@ namespace UnityEngine
             JToken t;
             if (json.TryGetValue("layer", out t))
             {
-                go.layer = t.Type == JTokenType.Integer ? (int)t : LayerMask.NameToLayer((string)t);
+                go.layer = LayerMask.NameToLayer((string)t);
                 if (go.layer < 0)
                 {
                     Debug.LogError("prefab " + folder + ": unknown layer " + t);
@@ -160,11 +143,7 @@ namespace UnityEngine
             }
             if (json.TryGetValue("position", out t))
             {
-                go.transform.localPosition = (Vector3)ToValue(typeof(Vector3), t, null, folder);
-            }
-            if (json.TryGetValue("scale", out t))
-            {
-                go.transform.localScale = (Vector3)ToValue(typeof(Vector3), t, null, folder);
+                go.transform.localPosition = (Vector3)ToValue(typeof(Vector3), t, null);
             }
             if (json.TryGetValue("components", out t))
             {
@@ -185,10 +164,6 @@ namespace UnityEngine
                 {
                     BuildObject(child, go.transform, settings, folder);
                 }
-            }
-            if (json.TryGetValue("active", out t))
-            {
-                go.SetActive((bool)t);
             }
             return go;
         }
@@ -276,7 +251,7 @@ namespace UnityEngine
                     Debug.LogError("prefab " + folder + "/" + root.name + ": " + type.Name + " has no member " + p.Name);
                     continue;
                 }
-                object value = ToValue(f != null ? f.FieldType : prop.PropertyType, p.Value, root, folder);
+                object value = ToValue(f != null ? f.FieldType : prop.PropertyType, p.Value, root);
                 if (f != null)
                 {
                     f.SetValue(c, value);
@@ -288,7 +263,7 @@ namespace UnityEngine
             }
         }
 
-        private static object ToValue(Type type, JToken v, GameObject root, string folder)
+        private static object ToValue(Type type, JToken v, GameObject root)
         {
             if (type == typeof(Vector2) || type == typeof(Vector3))
             {
@@ -296,51 +271,14 @@ namespace UnityEngine
                 Vector3 r = new Vector3((float)a[0], (float)a[1], a.Count > 2 ? (float)a[2] : 0f);
                 return type == typeof(Vector2) ? (object)(Vector2)r : r;
             }
-            if (type == typeof(Color))
-            {
-                JArray a = (JArray)v;
-                return new Color((float)a[0], (float)a[1], (float)a[2], a.Count > 3 ? (float)a[3] : 1f);
-            }
             if (type.IsEnum)
             {
                 return v.Type == JTokenType.String ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (int)v);
-            }
-            if (type == typeof(AudioClip))
-            {
-                string s = (string)v;
-                return s == null ? null : Load("Audio/" + s, typeof(AudioClip));
-            }
-            if (type == typeof(Sprite))
-            {
-                return new Sprite { name = (string)v };
-            }
-            if (type == typeof(GameObject))
-            {
-                return root.transform.Find((string)v).gameObject;
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
                 Transform t = root.transform.Find((string)v);
                 return type == typeof(Transform) ? t : t.GetComponent(type);
-            }
-            if (type.IsArray)
-            {
-                JArray a = (JArray)v;
-                Array arr = Array.CreateInstance(type.GetElementType(), a.Count);
-                for (int i = 0; i < a.Count; i++)
-                {
-                    arr.SetValue(ToValue(type.GetElementType(), a[i], root, folder), i);
-                }
-                return arr;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
-                foreach (JToken e in v)
-                {
-                    list.Add(ToValue(type.GetGenericArguments()[0], e, root, folder));
-                }
-                return list;
             }
             return v.ToObject(type);
         }

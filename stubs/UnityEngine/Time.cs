@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         internal const float FrameSeconds = 1f / 30f;
         internal static double scaledTime;
-        internal static double unscaledTimeSum;
         private static float scale = 1f;
         private static float frameDelta = FrameSeconds;
 
@@ -31,31 +30,11 @@ namespace UnityEngine
             get { return FrameSeconds; }
         }
 
-        public static float fixedDeltaTime
-        {
-            get { return FrameSeconds; }
-        }
-
         public static int frameCount { get; internal set; }
-
-        public static float time
-        {
-            get { return (float)scaledTime; }
-        }
 
         public static double timeAsDouble
         {
             get { return scaledTime; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return (float)unscaledTimeSum; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)unscaledTimeSum; }
         }
 
         /// <summary>Starts a new frame: advances the clocks.</summary>
@@ -64,16 +43,6 @@ namespace UnityEngine
             frameCount++;
             frameDelta = FrameSeconds * scale;
             scaledTime += frameDelta;
-            unscaledTimeSum += FrameSeconds;
-        }
-
-        internal static void Reset()
-        {
-            frameCount = 0;
-            scaledTime = 0;
-            unscaledTimeSum = 0;
-            scale = 1f;
-            frameDelta = FrameSeconds;
         }
     }
 }

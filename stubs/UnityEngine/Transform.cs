@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine: Transform (hierarchy, position and scale; rotation is identity only).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     /// <summary>Position, scale and place in the hierarchy of a GameObject.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -59,24 +58,6 @@ namespace UnityEngine
             set { }
         }
 
-        public Quaternion localRotation
-        {
-            get { return Quaternion.identity; }
-            set { }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return Vector3.zero; }
-            set { }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return Vector3.zero; }
-            set { }
-        }
-
         /// <summary>Local point to world point.</summary>
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -100,11 +81,6 @@ namespace UnityEngine
         {
             get { return parentTransform; }
             set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
         }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -179,11 +155,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string path)
-        {
-            return Find(path);
-        }
-
         private Transform AddPlaceholder(string childName)
         {
             bool assets = Engine.LoadingAssets;
@@ -194,37 +165,6 @@ namespace UnityEngine
             child.transform.parentTransform = this;
             children.Add(child.transform);
             return child.transform;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == p)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (parentTransform != null)
-            {
-                parentTransform.children.Remove(this);
-                parentTransform.children.Add(this);
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 }
