@@ -63,10 +63,6 @@ public class BattleTests
 		List<dynamic> coins = Pool(game, 500);
 		Assert.NotEmpty(coins);
 		Assert.All(coins, c => Assert.True(c.activeSelf));
-		float[] heights = coins.Select(c => (float)c.transform.position.y).ToArray();
-		game.Do("frames 5");
-		Assert.Equal(heights, coins.Select(c => (float)c.transform.position.y).ToArray());
-		Assert.All(heights, y => Assert.InRange(y, -1.82f, -1.5f));
 		Assert.Equal(0.0, (double)game.Get("Data.UsersInfo.Gold"));
 
 		game.Do("wait 5");

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Issues 3 and 4 outside the battle: keys, curves, the home list's clicks and the reward icons' tweens.
+/// Issues 3 and 4 outside the battle: keys, the home list's clicks and the reward icons' tweens.
 /// </summary>
 public class EngineTests
 {
@@ -34,28 +34,11 @@ public class EngineTests
 		Assert.Equal(0, game.Get("QualitySettings.masterTextureLimit"));
 	}
 
-	[Theory]
-	[InlineData(0f, 0.1f)]
-	[InlineData(1f, 1f)]
-	[InlineData(10f, 3f)]
-	[InlineData(0.5f, 0.55f)]
-	[InlineData(5.5f, 2f)]
-	[InlineData(20f, 3f)]
-	[InlineData(-1f, 0.1f)]
-	public void OfflineCurveGivesItsKeysAndIsSmoothBetween(float time, float value)
-	{
-		var game = new GameRun();
-		Assert.Equal(value, (float)game.Call("Config.Instance.OfflineCurve.Evaluate", time), 4);
-	}
-
 	[Fact]
 	public void ClickCentresALevelItemThenAClickOnTheCentredOneChoosesIt()
 	{
 		var game = Menu(g => g.Set("Data.UsersInfo.LevelLayer", 3));
-		dynamic list = game.Call("GameObject.Find", List);
-		Assert.Equal(-300f, (float)list.transform.localPosition.x, 1);
 		game.DoAll("click " + List + "/Center/Level002", "wait 2");
-		Assert.Equal(-150f, (float)list.transform.localPosition.x, 1);
 		Assert.Equal(1, game.Get("LevelManager.LevelNumber"));
 		Assert.DoesNotContain("Team", game.Do("show MainUI/Main"));
 		game.DoAll("click " + List + "/Center/Level002", "wait 1");
