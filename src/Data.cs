@@ -64,9 +64,8 @@ public class Data
                 Debug.Log("存档读取失败: " + e.Message);
                 data = null;
             }
-            if (data == null || data._UsersInfo == null || data._Stat == null)
+            if (data == null)
             {
-                data = null;
                 Config.IsCompensation = true;
             }
         }

@@ -15,14 +15,6 @@ public static class GHTool
     /// </summary>
     public static string ShowDoubleInShortString(this double value)
     {
-        if (double.IsNaN(value) || double.IsInfinity(value))
-        {
-            return value.ToString();
-        }
-        if (value < 0)
-        {
-            return "-" + ShowDoubleInShortString(-value);
-        }
         if (value < 1000)
         {
             return Math.Floor(value).ToString("0");
@@ -64,7 +56,7 @@ public static class GHTool
     public static int GetShortInDouble(ref double value)
     {
         int hex = 0;
-        if (value == 0 || double.IsNaN(value) || double.IsInfinity(value))
+        if (value == 0)
         {
             return hex;
         }

@@ -16,7 +16,6 @@ public class HUD : MonoBehaviour
     {
         public GameObject Go;
         public UILabel Label;
-        public HUDType Type;
         public float Time;
     }
     List<Item> Items = new List<Item>();
@@ -44,7 +43,7 @@ public class HUD : MonoBehaviour
         label.alpha = 1;
         go.SetActive(true);
 
-        Items.Add(new Item { Go = go, Label = label, Type = type });
+        Items.Add(new Item { Go = go, Label = label });
     }
 
     void Update()
@@ -53,10 +52,7 @@ public class HUD : MonoBehaviour
         {
             Item item = Items[i];
             item.Time += Time.deltaTime;
-            if (item.Type == HUDType.Rise)
-            {
-                item.Go.transform.localPosition += new Vector3(0, RiseSpeed * Time.deltaTime, 0);
-            }
+            item.Go.transform.localPosition += new Vector3(0, RiseSpeed * Time.deltaTime, 0);
             item.Label.alpha = 1 - item.Time / During;
             if (item.Time >= During)
             {

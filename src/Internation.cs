@@ -61,7 +61,7 @@ public class Internation
     public static string GetProperty(string key)
     {
         string value;
-        if (key != null && Properties.TryGetValue(key, out value))
+        if (Properties.TryGetValue(key, out value))
         {
             return value;
         }

@@ -85,8 +85,6 @@ public class TaskUI
         private int Index;
         private MainUI Main;
 
-        private GameObject mGo;
-        private Transform UI;
         private UILabel Desc;
         private UILabel Progress;
         private UILabel Diamond;
@@ -99,9 +97,9 @@ public class TaskUI
             Index = i;
             Main = main;
 
-            mGo = GameObject.Instantiate(PrefabList.UI.TaskItem);
+            GameObject mGo = GameObject.Instantiate(PrefabList.UI.TaskItem);
             mGo.name = "TaskItem" + (i + 1);
-            UI = mGo.transform;
+            Transform UI = mGo.transform;
             UI.parent = ListView;
             UI.localScale = Vector3.one;
             UI.localPosition = new Vector3(0, i * OffsetY, 0);
@@ -141,11 +139,6 @@ public class TaskUI
         private void GetReward()
         {
             Task task = TaskManager.Tasks[Index];
-            if (!task.isFinish || task.isGet)
-            {
-                return;
-            }
-
             TaskManager.GetReward(task);
             Main.GetDiamond(task.Diamond);
             ShowUI();

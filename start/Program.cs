@@ -12,8 +12,6 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	static bool IsSetup = false;
-
 	public static int Main(string[] args)
 	{
 		Setup();
@@ -24,14 +22,10 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Registers the layer names and the scenes of the build list, once.
+	/// Registers the layer names and the scenes of the build list.
 	/// </summary>
 	public static void Setup()
 	{
-		if (IsSetup)
-			return;
-		IsSetup = true;
-
 		EngineHost.AddLayer("NGUI");
 		EngineHost.AddLayer("Touch");
 

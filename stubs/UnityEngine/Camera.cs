@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: an orthographic Camera on a 1280x720 screen.
 namespace UnityEngine
 {
-    /// <summary>An orthographic camera; Camera.main is the camera tagged MainCamera (made at (0,0,-10) when none).</summary>
+    /// <summary>An orthographic camera; Camera.main is the camera tagged MainCamera.</summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 3.6f;
@@ -19,10 +19,7 @@ namespace UnityEngine
                         return c;
                     }
                 }
-                GameObject go = new GameObject("Main Camera");
-                go.tag = "MainCamera";
-                go.transform.position = new Vector3(0, 0, -10);
-                return go.AddComponent<Camera>();
+                return null;
             }
         }
 
