@@ -8,7 +8,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// 程序入口: project settings, the scene list, then the stand-in engine's player loop.
+/// The entry point: project settings, the scene list, then the stand-in engine's player loop.
 /// </summary>
 public static class Program
 {

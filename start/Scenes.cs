@@ -6,12 +6,12 @@
 using UnityEngine;
 
 /// <summary>
-/// 场景: the builders of the scenes Load, Menu and Game.
+/// The builders of the scenes Load, Menu and Game.
 /// </summary>
 public static class Scenes
 {
 	/// <summary>
-	/// 加载场景: loading bar, name entry, and the services that stay across scenes.
+	/// Load: loading bar, name entry, and the services that stay across scenes.
 	/// </summary>
 	public static void Load()
 	{
@@ -28,7 +28,7 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// 主菜单: the managers in the loading order, then the screens.
+	/// Menu: the managers in the loading order, then the screens.
 	/// </summary>
 	public static void Menu()
 	{
@@ -63,7 +63,7 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// 战斗: the level, the player, heroes, skills, the avatar, then the battle UI and the scene.
+	/// Game: the level, the player, heroes, skills, the avatar, then the battle UI and the scene.
 	/// </summary>
 	public static void Game()
 	{
