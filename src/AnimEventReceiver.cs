@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 接收UI动画（暂停菜单、结算、离线奖励）的动画事件
+/// 接收UI动画（加载、暂停菜单、结算、说明、离线奖励）的动画事件
 /// </summary>
 public class AnimEventReceiver : MonoBehaviour
 {
@@ -27,5 +27,13 @@ public class AnimEventReceiver : MonoBehaviour
     public void SetActive(Object go)
     {
         ((GameObject)go).SetActive(false);
+    }
+
+    /// <summary>
+    /// 动画正放时显示物体，倒放时隐藏
+    /// </summary>
+    public void Show(AnimationEvent evt)
+    {
+        ((GameObject)evt.objectReferenceParameter).SetActive(evt.animationState.speed > 0);
     }
 }

@@ -17,6 +17,7 @@ public class AudioManager
             SoundSource = go.AddComponent<AudioSource>();
             MusicSource = go.AddComponent<AudioSource>();
             MusicSource.loop = true;
+            MusicSource.clip = Resources.LoadAll<AudioClip>("Audio/Music")[0];
         }
     }
 

@@ -11,12 +11,17 @@ using UnityEngine;
 public static class Scenes
 {
 	/// <summary>
-	/// 加载场景: loading bar, name entry, and the services that stay across scenes.
+	/// 加载场景: loading bar, name entry (shown by the ShowName clip), and the services that stay across scenes.
 	/// </summary>
 	public static void Load()
 	{
 		GameObject ui = new GameObject("LoadUI");
 		Child(ui, "Main/Dialog", false).AddComponent<UICallback>();
+		GameObject main = Child(ui, "Main", true);
+		main.AddComponent<AnimEventReceiver>();
+		Animation anim = main.AddComponent<Animation>();
+		anim.AddClip(Event(new AnimationClip(), 0.5f, "SetActive", Child(ui, "Main/Loading", true)), "HideLoading");
+		anim.AddClip(Event(new AnimationClip(), 0, "Show", Child(ui, "Main/EnterName", false)), "ShowName");
 		ui.AddComponent<LoadUI>();
 
 		new GameObject("Bmob").AddComponent<Bmob>();
@@ -41,9 +46,13 @@ public static class Scenes
 
 		GameObject ui = new GameObject("MainUI");
 		Child(ui, "Main/Home", true).AddComponent<UICallback>();
-		foreach (string screen in new string[] { "Player", "Hero", "Team", "Task", "Rank", "Challenge", "Setting", "Equip", "Dialog", "Shop" })
+		foreach (string screen in new string[] { "Player", "Hero", "Team", "Task", "Rank", "Challenge", "Setting", "Equip", "Dialog", "Shop", "Player/Evolute" })
 		{
 			Child(ui, "Main/" + screen, false).AddComponent<UICallback>();
+		}
+		foreach (string panel in new string[] { "Player/Role/EnterName", "Player/ListPanel/EquipList", "Player/ListPanel/ArtifactList", "Hero/ListPanel/EquipList" })
+		{
+			Child(ui, "Main/" + panel, false);
 		}
 		for (int i = 0; i < 7; i++)
 		{
@@ -104,8 +113,18 @@ public static class Scenes
 		Child(ui, "Main/HUD", true).AddComponent<HUD>();
 		Child(ui, "Main/CutScene", true).AddComponent<CutSceneUI>();
 		Child(ui, "Main/Menu", false).AddComponent<AnimEventReceiver>();
-		Child(ui, "Main/ReportWin", false).AddComponent<AnimEventReceiver>();
-		Child(ui, "Main/Desc", false);
+		GameObject report = Child(ui, "Main/ReportWin", false);
+		report.AddComponent<AnimEventReceiver>();
+		AnimationClip showReport = report.AddComponent<Animation>().clip;
+		for (int i = 1; i <= 3; i++)
+		{
+			// The ShowReport clip ends with the three chests, at its last chest sound.
+			Event(showReport, 1.4f, "Show", Child(report, "Chest_" + i, true));
+		}
+		// The Desc's clip shows it when played forward and hides it when played back to its start.
+		GameObject desc = Child(ui, "Main/Desc", false);
+		desc.AddComponent<AnimEventReceiver>();
+		Event(desc.AddComponent<Animation>().clip, 0, "Show", desc);
 		Child(ui, "Main/Dialog", false).AddComponent<UICallback>();
 		Child(ui, "Main/Guide", false);
 		Child(ui, "Main/DebugWin", false);
@@ -133,10 +152,11 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// What every scene holds last: the phone's back key, the static event reset, the camera.
+	/// What every scene holds last: the phone's back key, the static event reset, the camera; its music starts.
 	/// </summary>
 	static void Common()
 	{
+		AudioManager.SwitchBGM();
 		new GameObject("PhoneListener").AddComponent<PhoneListener>();
 		new GameObject("DelegateManager").AddComponent<DelegateManager>();
 
@@ -144,6 +164,15 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 0, -10);
 		camera.AddComponent<Camera>();
+	}
+
+	/// <summary>
+	/// Adds to the clip an event at time that calls function of the object's receiver with target; returns the clip.
+	/// </summary>
+	static AnimationClip Event(AnimationClip clip, float time, string function, GameObject target)
+	{
+		clip.AddEvent(new AnimationEvent { time = time, functionName = function, objectReferenceParameter = target });
+		return clip;
 	}
 
 	/// <summary>

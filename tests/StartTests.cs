@@ -24,10 +24,13 @@ public class StartTests
 	public void FirstLaunchFillsTheBarAsksTheNameAndEntersTheBattle()
 	{
 		var game = new GameRun();
-		string text = game.DoAll("wait 6", "show LoadUI");
+		string text = game.DoAll("wait 4.6", "show LoadUI");
 		Assert.Contains("Value  label \"100%\"", text);
 		Assert.Contains("Bar  sprite  fill 1.00", text);
+		Assert.DoesNotContain("EnterName", text);
+		text = game.DoAll("wait 1.4", "show LoadUI");
 		Assert.Contains("EnterName", text);
+		Assert.DoesNotContain("LoadBar", text);
 		Assert.Equal("Load", game.Do("scene").Trim());
 		game.DoAll(Name + " Ann", Yes, "wait 3");
 		Assert.Equal("Game", game.Do("scene").Trim());

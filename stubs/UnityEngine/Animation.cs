@@ -12,6 +12,9 @@ namespace UnityEngine
         public float floatParameter;
         public int intParameter;
         public Object objectReferenceParameter;
+
+        /// <summary>The state whose play fired the event.</summary>
+        public AnimationState animationState { get; internal set; }
     }
 
     /// <summary>A blank clip: it lasts until its latest event, or 0.5 s when it has none.</summary>
@@ -58,15 +61,22 @@ namespace UnityEngine
     public class AnimationState
     {
         internal Animation owner;
+        internal AnimationClip own;
         internal bool playing;
         internal bool fresh;
         public float time;
         public float speed = 1f;
         public string name;
 
+        /// <summary>The clip added under the state's name, else the Animation's default clip.</summary>
+        public AnimationClip clip
+        {
+            get { return own ?? owner.clip; }
+        }
+
         public float length
         {
-            get { return owner.clip.length; }
+            get { return clip.length; }
         }
 
         public float normalizedTime
@@ -82,7 +92,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Legacy animation: named states sharing the default clip; events fire as play passes them.</summary>
+    /// <summary>Legacy animation: named states play the clip added under their name, else share the default clip; events fire as play passes them.</summary>
     public class Animation : Behaviour
     {
         private AnimationClip defaultClip;
@@ -113,6 +123,12 @@ namespace UnityEngine
                 }
                 return s;
             }
+        }
+
+        /// <summary>Makes clip the one that the state of that name plays.</summary>
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            this[newName].own = clip;
         }
 
         public bool isPlaying
@@ -184,7 +200,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                float length = clip.length;
+                float length = s.clip.length;
                 float from = s.time;
                 float to = from + dt * s.speed;
                 bool ended = false;
@@ -205,13 +221,14 @@ namespace UnityEngine
                 {
                     s.playing = false;
                 }
-                foreach (AnimationEvent e in clip.events)
+                foreach (AnimationEvent e in s.clip.events)
                 {
                     bool passed = s.speed >= 0
                         ? (e.time > from || (first && e.time == from)) && e.time <= to
                         : (e.time < from || (first && e.time == from)) && e.time >= to;
                     if (passed && !destroyed && gameObject.activeInHierarchy)
                     {
+                        e.animationState = s;
                         Fire(e);
                     }
                 }

@@ -84,6 +84,12 @@ namespace UnityEngine
             isPlaying = false;
         }
 
+        /// <summary>Text view: the clip that plays (the speaker).</summary>
+        protected internal override string ShowText()
+        {
+            return isPlaying ? "playing " + clip.name : null;
+        }
+
         public void PlayOneShot(AudioClip c)
         {
         }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -365,25 +366,27 @@ namespace UnityEngine
             {
                 return null;
             }
-            GameObject found = null;
-            foreach (GameObject root in Engine.Roots())
-            {
-                if (root.name == parts[0] && (found == null || (!found.activeSelf && root.activeSelf)))
-                {
-                    found = root;
-                }
-            }
+            GameObject found = Pick(Engine.Roots(), parts[0]);
             for (int i = 1; i < parts.Length && found != null; i++)
             {
-                GameObject next = null;
-                foreach (Transform child in found.transform.children)
+                found = Pick(found.transform.children.ConvertAll(child => child.go), parts[i]);
+            }
+            return found;
+        }
+
+        /// <summary>The object that a path segment names: NAME[k] the k-th named NAME (from 1), NAME the first, an active one before an inactive one.</summary>
+        private static GameObject Pick(List<GameObject> objects, string segment)
+        {
+            Match indexed = Regex.Match(segment, @"^(.*)\[(\d+)\]$");
+            string name = indexed.Success ? indexed.Groups[1].Value : segment;
+            int k = indexed.Success ? int.Parse(indexed.Groups[2].Value) : 0;
+            GameObject found = null;
+            foreach (GameObject go in objects)
+            {
+                if (go.name == name && (indexed.Success ? --k == 0 : found == null || (!found.activeSelf && go.activeSelf)))
                 {
-                    if (child.go.name == parts[i] && (next == null || (!next.activeSelf && child.go.activeSelf)))
-                    {
-                        next = child.go;
-                    }
+                    found = go;
                 }
-                found = next;
             }
             return found;
         }
