@@ -146,7 +146,7 @@ public class SaveTests
 	public void EvolutionPutsAllWornEquipmentInTheBagAfterARestart()
 	{
 		var game = InMenu(null, "<PlayerLevel>39</PlayerLevel>" + FirstHero(1) + "<Equips>" + Equip(102, 0, 0) + Equip(401, 0, 0) + Equip(101, 2, 1) + Equip(201, 0, 1) + "</Equips>");
-		game.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1", "click MainUI/Main/Player/Evolute/Panel/BtnYes", "wait 3");
+		game.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1", "click MainUI/Main/Player/ListPanel/SkillList/ScrollView/Center/SkillItem(Clone)[7]/Btn_LvUp", "wait 1", "click MainUI/Main/Player/Evolute/Panel/BtnYes", "wait 3");
 		Assert.Equal(1, game.Get("Data.UsersInfo.EvolutionCount"));
 		string bag = BagAfterARestart(game);
 		foreach (string icon in new[] { "Weapon_2", "Shoe_1", "Weapon_1", "Chest_1" })
