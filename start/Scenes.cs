@@ -54,6 +54,13 @@ public static class Scenes
 		{
 			Child(ui, "Main/" + panel, false);
 		}
+		// The Equip screen's clips Show, Show2 and Show3 bring in its item, level-up and artifact panels.
+		GameObject equip = Child(ui, "Main/Equip", false);
+		equip.AddComponent<AnimEventReceiver>();
+		Animation equipAnim = equip.AddComponent<Animation>();
+		equipAnim.AddClip(Event(new AnimationClip(), 0, "Show", Child(equip, "Item", false)), "Show");
+		equipAnim.AddClip(Event(new AnimationClip(), 0, "Show", Child(equip, "LevelUp", false)), "Show2");
+		equipAnim.AddClip(Event(new AnimationClip(), 0, "Show", Child(equip, "Artifact", false)), "Show3");
 		for (int i = 0; i < 7; i++)
 		{
 			Child(ui, "Main/Challenge/Days/Day" + i, true);
@@ -120,6 +127,10 @@ public static class Scenes
 		{
 			// The ShowReport clip ends with the three chests, at its last chest sound.
 			Event(showReport, 1.4f, "Show", Child(report, "Chest_" + i, true));
+		}
+		foreach (string shownLater in new string[] { "ChestOpen", "CDTime", "CDTime2", "Btn_Replay", "Btn_Menu", "Btn_Next" })
+		{
+			Child(report, shownLater, false);
 		}
 		// The Desc's clip shows it when played forward and hides it when played back to its start.
 		GameObject desc = Child(ui, "Main/Desc", false);

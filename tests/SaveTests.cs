@@ -54,7 +54,7 @@ public class SaveTests
 			game.DoAll("tap 800 360", "wait 0.3");
 		}
 		Assert.NotEqual("2", Saved(game, "LevelLayer"));
-		game.Do("wait 2");
+		game.DoAll("wait 2", "click MainUI/Main/ReportWin/Chest_1", "wait 1");
 		Assert.Equal("", game.Do("click MainUI/Main/ReportWin/Btn_Next"));
 		game.Do("wait 1");
 		Assert.Equal("2", Saved(game, "LevelLayer"));
