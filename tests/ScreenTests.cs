@@ -125,8 +125,8 @@ public class ScreenTests
 	[Fact]
 	public void HerosFullSetBonusShownOnTheEquipScreenRaisesItsDPS()
 	{
-		string set = string.Concat(new[] { 102, 202, 302, 402 }.Select(id => "<Equip><ID>" + id + "</ID><Lv>0</Lv><Owner>1</Owner></Equip>"));
-		var game = SaveTests.InMenu(null, "<HerosLv><int>1</int>" + string.Concat(Enumerable.Repeat("<int>0</int>", 19)) + "</HerosLv><Equips>" + set + "</Equips>");
+		string set = string.Concat(new[] { 102, 202, 302, 402 }.Select(id => SaveTests.Equip(id, 0, 1)));
+		var game = SaveTests.InMenu(null, SaveTests.FirstHero(1) + "<Equips>" + set + "</Equips>");
 		game.DoAll("click MainUI/Main/Home/Btn_Hero", "wait 1", "click MainUI/Main/Hero/HeroList/ListPanel/HeroItem1", "wait 1", "click MainUI/Main/Hero/Role/Equips/Child0", "wait 1");
 		Assert.Contains("Damage bonus+20.0 %", game.Do("show MainUI/Main/Equip/Item/SuitList/Param"));
 		// (2 + 5 damage) * (1 + 0.1 chest + 0.2 set) * 1.1 speed = 10.01; without the set 8.47
