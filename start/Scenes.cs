@@ -125,8 +125,8 @@ public static class Scenes
 		AnimationClip showReport = report.AddComponent<Animation>().clip;
 		for (int i = 1; i <= 3; i++)
 		{
-			// The ShowReport clip ends with the three chests, at its last chest sound.
-			Event(showReport, 1.4f, "Show", Child(report, "Chest_" + i, true));
+			// The ShowReport clip shows the three chests at its start, so a chest picked at once stays picked.
+			Event(showReport, 0, "Show", Child(report, "Chest_" + i, true));
 		}
 		foreach (string shownLater in new string[] { "ChestOpen", "CDTime", "CDTime2", "Btn_Replay", "Btn_Menu", "Btn_Next" })
 		{

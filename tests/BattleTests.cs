@@ -99,7 +99,12 @@ public class BattleTests
 		var game = WithHero(0);
 		game.DoAll(CloseGuide, "wait 4");
 		Assert.True(HP(game) < 1e9);
-		Assert.Contains("spine DaiJi", game.Do("show YeManRen(Clone)"));
+		string hero = "";
+		for (int i = 0; i < 30 && !hero.Contains("spine DaiJi"); i++)
+		{
+			hero = game.DoAll("frames 1", "show YeManRen(Clone)");
+		}
+		Assert.Contains("spine DaiJi", hero);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 /// <summary>
@@ -12,7 +13,9 @@ public class SceneContentTests
 	[Fact]
 	public void EvolutionDialogOpensOnlyFromItsButtonAtItsLevel()
 	{
-		var game = SaveTests.InMenu(null, "<Gold>100000</Gold><PlayerLevel>28</PlayerLevel>");
+		var game = SaveTests.InMenu(null, "<Gold>100000</Gold><PlayerLevel>28</PlayerLevel><Equips>" + SaveTests.Equip(501, 0, -1) + "</Equips>");
+		var log = new StringWriter();
+		game.Set("Engine.Out", log);
 		game.DoAll("click MainUI/Main/Home/Btn_Player", "wait 1");
 		Assert.StartsWith("inactive", game.Do("click " + Player + "/Evolute/Panel/BtnYes"));
 		Assert.StartsWith("disabled", game.Do("click " + EvolutionButton));
@@ -25,6 +28,8 @@ public class SceneContentTests
 		Assert.Equal("", game.DoAll("click " + EvolutionButton, "wait 1", "click " + Player + "/Evolute/Panel/BtnYes", "wait 1"));
 		Assert.Equal(1, game.Get("Data.UsersInfo.EvolutionCount"));
 		Assert.Equal(1, game.Get("Data.UsersInfo.PlayerLevel"));
+		Assert.Equal("Menu", game.Do("scene"));
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
@@ -38,11 +43,18 @@ public class SceneContentTests
 			{
 				game.DoAll("tap 800 360", "wait 0.3");
 			}
-			string report = game.DoAll("wait 1.5", "show " + Report);
+			string report = game.Do("show " + Report);
 			Assert.Contains("Chest_1", report);
 			Assert.Contains("Chest_2", report);
 			Assert.Contains("Chest_3", report);
-			Assert.Equal("", game.DoAll("click " + Report + "/Chest_2", "click " + Report + "/Btn_Next", "wait 1"));
+			for (int i = 0; i < 15; i++)
+			{
+				game.DoAll("click " + Report + "/Chest_2", "wait 0.1");
+				report = game.Do("show " + Report);
+				Assert.False(report.Contains("ChestOpen") && report.Contains("Chest_2"), report);
+			}
+			Assert.Contains("ChestOpen", report);
+			Assert.Equal("", game.DoAll("click " + Report + "/Btn_Next", "wait 1"));
 		}
 		Assert.Equal(4, game.Get("Data.UsersInfo.LevelLayer"));
 	}

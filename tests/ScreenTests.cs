@@ -134,6 +134,22 @@ public class ScreenTests
 	}
 
 	[Fact]
+	public void TeamScreenTicksTheHeroesPutInTheTeamAndNoLockedHero()
+	{
+		string levels = string.Concat(Enumerable.Repeat("<int>1</int>", 3).Concat(Enumerable.Repeat("<int>0</int>", 17)));
+		var game = SaveTests.InMenu(null, "<HerosLv>" + levels + "</HerosLv><SendHeros><int>0</int></SendHeros>");
+		const string List = "MainUI/Main/Team/HeroList/ScrollView/Center/";
+		game.DoAll("click MainUI/Main/Home/LevelCircle", "wait 1", "click " + List + "TeamHero2", "wait 1");
+		Assert.Equal(2, game.Get("Data.UsersInfo.SendHeros.Count"));
+		Assert.Contains("Check", game.Do("show " + List + "TeamHero1"));
+		Assert.Contains("Check", game.Do("show " + List + "TeamHero2"));
+		Assert.DoesNotContain("Check", game.Do("show " + List + "TeamHero3"));
+		string locked = game.Do("show " + List + "TeamHero4");
+		Assert.Contains("Lock", locked);
+		Assert.DoesNotContain("Check", locked);
+	}
+
+	[Fact]
 	public void HeroLevelUpChargesTheCostItShows()
 	{
 		var game = SaveTests.InMenu(null, "<Gold>55</Gold>" + SaveTests.FirstHero(5));

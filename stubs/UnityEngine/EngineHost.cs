@@ -121,6 +121,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Loads the scene asked for since the last load, if any.</summary>
+        private static void LoadPending()
+        {
+            if (pendingScene != null)
+            {
+                string name = pendingScene;
+                AsyncOperation op = pendingOperation;
+                pendingScene = null;
+                LoadNow(name);
+                op.isDone = true;
+            }
+        }
+
         public static void Frames(int n)
         {
             for (int i = 0; i < n && !quit; i++)
@@ -212,14 +225,7 @@ namespace UnityEngine
             }
             Physics2D.Step(Time.deltaTime);
             Engine.RunDestroys(false);
-            if (pendingScene != null)
-            {
-                string name = pendingScene;
-                AsyncOperation op = pendingOperation;
-                pendingScene = null;
-                LoadNow(name);
-                op.isDone = true;
-            }
+            LoadPending();
             Input.EndFrame();
             list.RemoveAll(b => b.destroyed);
         }
@@ -363,7 +369,7 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>A click as NGUI sends it: OnPress(true), OnPress(false), OnClick; only on an active object whose colliders are enabled.</summary>
+        /// <summary>A click as NGUI sends it: OnPress(true), OnPress(false), OnClick; only on an active object whose colliders are enabled. A scene it asks for loads at once.</summary>
         private static string Click(string path)
         {
             GameObject go = Resolve(path);
@@ -386,6 +392,7 @@ namespace UnityEngine
             go.SendMessage("OnPress", false);
             go.SendMessage("OnClick");
             Engine.RunDestroys(false);
+            LoadPending();
             return "";
         }
 

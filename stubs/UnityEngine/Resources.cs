@@ -165,6 +165,10 @@ namespace UnityEngine
                     BuildObject(child, go.transform, settings, folder);
                 }
             }
+            if (json.TryGetValue("active", out t))
+            {
+                go.SetActive((bool)t);
+            }
             return go;
         }
 
