@@ -103,13 +103,13 @@ public class DebugUI
 
 	void GetDiamond(GameObject sender)
 	{
-		GameStat.GetDiamond(Data.UsersInfo.Diamond);
+		GameStat.GetDiamond(1000);
 		Data.UsersInfo.Diamond += 1000;
 	}
 
 	void GetChip(GameObject sender)
 	{
-		GameStat.GetChip(Data.UsersInfo.Chip);
+		GameStat.GetChip(1000);
 		Data.UsersInfo.Chip += 1000;
 	}
 	

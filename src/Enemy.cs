@@ -53,9 +53,8 @@ public class Enemy : MonoBehaviour
 	
     public void Init () 
 	{
-        // Component lookups and collider bounds are cached only on the first call. A pooled enemy
-        // that is reused skips this block, so center and size keep the world bounds taken at that
-        // first call.
+        // Component lookups are cached only on the first call; a pooled enemy that is reused skips
+        // this block. GetHitPos takes the collider bounds anew, as the enemy moves and is rescaled.
         if (mTran == null)
         {
             mTran = transform;			
@@ -126,6 +125,8 @@ public class Enemy : MonoBehaviour
     private Vector2 GetHitPos()
     {
         Vector2 pos = Vector2.zero;
+        center = Collider.bounds.center;
+        size = Collider.bounds.size;
         // Samples up to 10 random points in the collider's bounding box and keeps the first one
         // inside the polygon. If all 10 miss, the last sample is returned, which still lies inside
         // the box.

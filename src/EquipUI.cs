@@ -475,7 +475,8 @@ public class EquipUI
 		Lv.spriteName = "ItemLv" + TargetEquip.Lv;
 		Icon.spriteName = TargetEquip.Icon;
 		Name.text = Internation.GetProperty(TargetEquip.Name);
-		Cost.text = TargetEquip.Level.ChipCost.ToString();
+		LvUpCost = TargetEquip.Level.ChipCost;
+		Cost.text = LvUpCost.ToString();
 		for(int len = 0; len < Stars.Length; ++len)
 		{
 			Stars[len].gameObject.SetActive(TargetEquip.Lv >= len);
@@ -617,6 +618,7 @@ public class EquipUI
 		param.localPosition = new Vector3(0, StartY + index++ * OffsetY, 0);
 		param.Find("Param").GetComponent<UILabel>().text = string.Format("{0} +{1} > {3}{2}[-]", Internation.GetProperty(name), now, offset, isUp ? "[00ff00]+" : "[ff0000]");
 		param.Find("Icon").GetComponent<UISprite>().spriteName = isUp ? "ParamUp" : "ParamDown";
+		param.Find("Icon").gameObject.SetActive(true);
 		param.gameObject.SetActive(true);
 		ParamObjs.Add(param.gameObject);
 	}
@@ -691,6 +693,10 @@ public class EquipUI
 		if(next.SkillDuring > 0)
 		{
 			AddParamLvUp("SkillDuring", last.SkillDuring.ToString("p1"), next.SkillDuring.ToString("p1"));
+		}
+		if(next.BossDMG > 0)
+		{
+			AddParamLvUp("BossDMG", last.BossDMG.ToString("p1"), next.BossDMG.ToString("p1"));
 		}
 
 		for(int i = 0; i < ParamObjsLvUp.Count; ++i)

@@ -496,6 +496,7 @@ public class GameUI : MonoBehaviour
     UISprite NoticeSprite;
     UILabel NoticeLab;
     AudioClip NoticeClip;
+    Coroutine HideNoticeCor;
 
     /// <summary>
     /// 宝箱飞行至顶部后，通知展示
@@ -575,7 +576,9 @@ public class GameUI : MonoBehaviour
     {
         NoticeAnim.Play("ShowNotice");
         AudioManager.Play(NoticeClip);       //播放音效
-        StartCoroutine(HideNotice());
+        if (HideNoticeCor != null)
+            StopCoroutine(HideNoticeCor);
+        HideNoticeCor = StartCoroutine(HideNotice());
     }
 
     IEnumerator HideNotice()

@@ -293,7 +293,7 @@ public class HeroUI
             this.LabLv10Gold = this.UI.Find("Role/Btn_LvUp10/Cost").GetComponent<UILabel>();
             this.LabLv100Gold = this.UI.Find("Role/Btn_LvUp100/Cost").GetComponent<UILabel>();
             this.BtnLv = this.UI.Find("Role/Btn_LvUp").GetComponent<UISprite>();
-            this.BtnLvCollider = this.UI.Find("Role/Btn_LvUp10").GetComponent<Collider>();
+            this.BtnLvCollider = this.UI.Find("Role/Btn_LvUp").GetComponent<Collider>();
             this.BtnLv10 = this.UI.Find("Role/Btn_LvUp10").gameObject;
             this.BtnLv100 = this.UI.Find("Role/Btn_LvUp100").gameObject;
             this.BtnLv10.SetActive(false);

@@ -468,6 +468,7 @@ public class LevelManager : MonoBehaviour
         LevelNumber++;
         //每一关初始哥布林时间
         GoblinAppear = false;
+        isEndless = false;
         //之前的场景
         LevelInfo oLevel = LevelCurrent;
         //加载关卡
@@ -671,7 +672,7 @@ public class LevelManager : MonoBehaviour
                 // Chest gold is Param times the stage's per-enemy gold, so it grows with the
                 // stage.
                 Data.UsersInfo.Gold += info.Param * LevelCurrent.EnemyGolds;
-                GameStat.GetGold(info.Param);
+                GameStat.GetGold(info.Param * LevelCurrent.EnemyGolds);
                 break;
 			case DropInfo.DropType.Chip:
 				buff = false;

@@ -90,8 +90,8 @@ public class LoadUI : MonoBehaviour
             msg = string.Format(msg, Config.Instance.Compensation_Diamond, Config.Instance.Compensation_Chip);
             DialogUI.Instance.ShowMessage(msg);
             
-            Data.UsersInfo.Diamond = Config.Instance.Compensation_Diamond;
-            Data.UsersInfo.Chip = Config.Instance.Compensation_Chip;
+            Data.UsersInfo.Diamond += Config.Instance.Compensation_Diamond;
+            Data.UsersInfo.Chip += Config.Instance.Compensation_Chip;
             Config.IsCompensation = false;
             PlayerName.isSelected = false;
         }

@@ -187,6 +187,14 @@ public class OfflineUI
     //添加播放事件
     private void AddEvent(float time, AudioClip clip)
     {
+        //动画片段是共用资源, 每次进来都会创建对象, 已有的事件不再添加
+        foreach (AnimationEvent old in Anim.clip.events)
+        {
+            if (old.time == time && old.objectReferenceParameter == clip)
+            {
+                return;
+            }
+        }
         AnimationEvent e = new AnimationEvent();
         e.time = time;
         e.functionName = "PlaySound";

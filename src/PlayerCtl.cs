@@ -334,7 +334,7 @@ public class PlayerCtl : MonoBehaviour
             if (ShakeTime > 0)
             {
                 DeltaPos = Random.insideUnitCircle * ShakeStrength;
-                DeltaPos.z = -10;
+                DeltaPos.z = 0;
                 MainCamera.position += DeltaPos;
             }
         }

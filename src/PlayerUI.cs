@@ -1059,7 +1059,7 @@ public class PlayerUI
             {
                 des.AppendLine(AddParam(ref line, "SkillDuring", level.SkillDuring.ToString("p1")));
             }
-            if (level.BossDMG > 0)
+            if (level.BossDMG > 0 && line < MaxLine)
             {
                 des.AppendLine(AddParam(ref line, "BossDMG", level.BossDMG.ToString("p1")));
             }

@@ -83,7 +83,7 @@ public class MaxDps : Task
 			count = co;
 		}
 
-		if (count > total) {
+		if (count >= total) {
 			isFinish = true;
 		}
 	}

@@ -361,6 +361,11 @@ public class TeamUI
                 break;
             }
         }
+        // A second click while the item hides finds the hero already out of the team.
+        if (i == -1)
+        {
+            return;
+        }
 
         TeamItems[i].Hide();
         for (int j = i + 1; j < TeamItems.Count; j++)

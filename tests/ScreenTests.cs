@@ -129,6 +129,8 @@ public class ScreenTests
 		var game = SaveTests.InMenu(null, SaveTests.FirstHero(1) + "<Equips>" + set + "</Equips>");
 		game.DoAll("click MainUI/Main/Home/Btn_Hero", "wait 1", "click MainUI/Main/Hero/HeroList/ListPanel/HeroItem1", "wait 1", "click MainUI/Main/Hero/Role/Equips/Child0", "wait 1");
 		Assert.Contains("Damage bonus+20.0 %", game.Do("show MainUI/Main/Equip/Item/SuitList/Param"));
+		// No chips for the level-up's 10: the hero's item locks its button as the player's would.
+		Assert.Contains("Btn_LvUp  sprite Btn_Lock", game.Do("show MainUI/Main/Equip/Item/Btn_LvUp"));
 		// (2 + 5 damage) * (1 + 0.1 chest + 0.2 set) * 1.1 speed = 10.01; without the set 8.47
 		Assert.Contains("label \"DPS:10\"", game.Do("show MainUI/Main/Hero/Role/DMG"));
 	}
