@@ -671,8 +671,9 @@ public class LevelManager : MonoBehaviour
                 buff = false;
                 // Chest gold is Param times the stage's per-enemy gold, so it grows with the
                 // stage.
-                Data.UsersInfo.Gold += info.Param * LevelCurrent.EnemyGolds;
-                GameStat.GetGold(info.Param * LevelCurrent.EnemyGolds);
+                double gold = info.Param * LevelCurrent.EnemyGolds;
+                Data.UsersInfo.Gold += gold;
+                GameStat.GetGold(gold);
                 break;
 			case DropInfo.DropType.Chip:
 				buff = false;

@@ -52,7 +52,7 @@ public class PoolTests
 		var game = SaveTests.InMenu();
 		game.DoAll("click MainUI/Main/Home/LevelCircle", "wait 1", "click MainUI/Main/Team/Btn_Start", "wait 3");
 		game.Set(Level + ".TimeOver", (int)game.Get(Level + ".TimeLimit") - 0.01f);
-		game.DoAll("frames 2");
+		game.Do("frames 2");
 		game.Call("LevelManager.Instance.PassLevel");
 		game.DoAll("wait 2", "click MainUI/Main/ReportWin/Chest_1", "wait 1", "click MainUI/Main/ReportWin/Btn_Next", "wait 1");
 		Assert.True((float)game.Get(Level + ".TimeOver") > 0);
