@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issues 3 and 4 in the battle: the touch, the drops, the heroes' and the player's attack events.
+/// The battle: the touch, the drops, the heroes' and the player's attack events.
 /// </summary>
 public class BattleTests
 {

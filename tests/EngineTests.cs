@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Issues 3 and 4 outside the battle: keys, the home list's clicks and the reward icons' tweens.
+/// Outside the battle: keys, the home list's clicks and the reward icons' tweens.
 /// </summary>
 public class EngineTests
 {

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 7: labels from the language file, short numbers, the pause menu, the back key and the
+/// Labels from the language file, short numbers, the pause menu, the back key and the
 /// rising damage numbers.
 /// </summary>
 public class LanguageTests

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// Issue 6 in play: the boss, the goblin, the fairy and its chest come from the pool and go back to it.
+/// In play, the boss, the goblin, the fairy and its chest come from the pool and go back to it.
 /// </summary>
 public class PoolTests
 {

@@ -4,7 +4,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// Issue 5: the save (Save.xml under the save folder) and the daily challenge file.
+/// The save (Save.xml under the save folder) and the daily challenge file.
 /// </summary>
 public class SaveTests
 {

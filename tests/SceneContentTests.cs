@@ -2,7 +2,7 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// Issue 14: what the scenes and their clips hold: the evolution dialog and the report's chests.
+/// What the scenes and their clips hold: the evolution dialog and the report's chests.
 /// </summary>
 public class SceneContentTests
 {

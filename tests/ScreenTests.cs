@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 8: the task, rank, setting and shop screens in the running menu.
+/// The task, rank, setting and shop screens in the running menu.
 /// </summary>
 public class ScreenTests
 {

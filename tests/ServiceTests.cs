@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Issue 9: the billing, store and share stand-ins as the game uses them.
+/// The billing, store and share stand-ins as the game uses them.
 /// </summary>
 public class ServiceTests
 {

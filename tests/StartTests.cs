@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Issue 2: the first launch through the loading bar and the name entry, and the later starts.
+/// The first launch through the loading bar and the name entry, and the later starts.
 /// </summary>
 public class StartTests
 {
