@@ -27,7 +27,7 @@ public class EquipManager : MonoBehaviour
         {
             Data.Equip data = datas[i];
             Equip equip = GetEquip(data);
-            if (equip.Owner == -1)
+            if (equip.Owner == (int)OwnerType.None)
             {
                 if (equip.Type == EquipType.Artifact)
                 {
@@ -100,7 +100,7 @@ public class EquipManager : MonoBehaviour
                 result.Name = equip.Name;
                 result.Type = equip.Type;
                 result.Lv = lv;
-                result.Owner = -1;
+                result.Owner = (int)OwnerType.None;
                 result.Levels = equip.Levels;
                 result.Level = equip.Levels[lv];
                 break;
@@ -124,7 +124,7 @@ public class EquipManager : MonoBehaviour
         for (int i = 0; i < EquipsUesd.Count; i++)
         {
             Equip equip = EquipsUesd[i];
-            if (equip.Owner == 0)
+            if (equip.Owner == (int)OwnerType.Player)
             {
                 switch (equip.Type)
                 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using PutMethod = Equip.PutMethod;
 
 public class EquipUI
 {
@@ -387,20 +388,20 @@ public class EquipUI
 		}
 		if(equipLast != TargetEquip)
 		{
-			Method = 1;
+			Method = (int)PutMethod.TakeOnPlayer;
 			BtnEquip.SetActive(true);
 			BtnRemove.SetActive(false);
 		}
 		else
 		{
-			Method = 2;
+			Method = (int)PutMethod.TakeOffPlayer;
 			BtnEquip.SetActive(false);
 			BtnRemove.SetActive(true);
 		}
 
 		for(int i = 0; i < ParamObjs.Count; ++i)
 		{
-			ParamObjs[i].GetComponent<BoxCollider>().enabled = (ParamObjs.Count > 3);
+			ParamObjs[i].GetComponent<BoxCollider>().enabled = (ParamObjs.Count > ParamCountEquip);
 		}
 		BtnLvUp.SetActive(TargetEquip.Lv < MaxLevel);
 		BtnMax.SetActive(TargetEquip.Lv == MaxLevel);
@@ -579,20 +580,20 @@ public class EquipUI
 
 		if(equipLast != TargetEquip)
 		{
-			Method = 3;
+			Method = (int)PutMethod.TakeOnHero;
 			BtnEquip.SetActive(true);
 			BtnRemove.SetActive(false);
 		}
 		else
 		{
-			Method = 4;
+			Method = (int)PutMethod.TakeOffHero;
 			BtnEquip.SetActive(false);
 			BtnRemove.SetActive(true);
 		}
 
 		for(int i = 0; i < ParamObjs.Count; ++i)
 		{
-			ParamObjs[i].GetComponent<BoxCollider>().enabled = (ParamObjs.Count >= 3);
+			ParamObjs[i].GetComponent<BoxCollider>().enabled = (ParamObjs.Count >= ParamCountEquip);
 		}
 		BtnLvUp.SetActive(TargetEquip.Lv < MaxLevel);
 		BtnMax.SetActive(TargetEquip.Lv == MaxLevel);
@@ -721,7 +722,7 @@ public class EquipUI
 	{
 		if(TargetEquip.LevelUp())
 		{
-			if(Method == 1 || Method == 2)
+			if(Method == (int)PutMethod.TakeOnPlayer || Method == (int)PutMethod.TakeOffPlayer)
 			{
 				GlobalState.UpdateState();
 				UpdateUI(null, Player);
@@ -740,7 +741,7 @@ public class EquipUI
 
 	private void Equip()
 	{
-		if(Method == 1)
+		if(Method == (int)PutMethod.TakeOnPlayer)
 		{
 			Equip equipLast = null;
 			switch(TargetEquip.Type)
@@ -763,7 +764,7 @@ public class EquipUI
 			Main.ResetEquipList(Method);
 			ShowUI(false);
 		}
-		else if(Method == 3)
+		else if(Method == (int)PutMethod.TakeOnHero)
 		{
 			Equip equipLast = null;
 			switch(TargetEquip.Type)
@@ -791,14 +792,14 @@ public class EquipUI
 
 	private void Sell()
 	{
-		if(Method == 1 || Method == 3)
+		if(Method == (int)PutMethod.TakeOnPlayer || Method == (int)PutMethod.TakeOnHero)
 		{
 			EquipManager.EquipsBag.Remove(TargetEquip);
 			Data.UsersInfo.Chip += TargetEquip.Level.Worth;
 			Main.ResetEquipList(Method);
 			ShowUI(false);
 		}
-		else if(Method == 2)
+		else if(Method == (int)PutMethod.TakeOffPlayer)
 		{
 			switch(TargetEquip.Type)
 			{
@@ -813,7 +814,7 @@ public class EquipUI
 			Main.ResetEquipList(Method);
 			ShowUI(false);
 		}
-		else if(Method == 4)
+		else if(Method == (int)PutMethod.TakeOffHero)
 		{
 			switch(TargetEquip.Type)
 			{
@@ -833,7 +834,7 @@ public class EquipUI
 	
 	private void Remove()
 	{
-		if(Method == 2)
+		if(Method == (int)PutMethod.TakeOffPlayer)
 		{
 			switch(TargetEquip.Type)
 			{
@@ -849,7 +850,7 @@ public class EquipUI
 			Main.ResetEquipList(Method);
 			ShowUI(false);
 		}
-		else if(Method == 4)
+		else if(Method == (int)PutMethod.TakeOffHero)
 		{
 			switch(TargetEquip.Type)
 			{

@@ -190,14 +190,14 @@ public class GameUI : MonoBehaviour
             Data.UserInfo user = Data.UsersInfo;
             if (user.Diamond < Cost) return;
 
-            if (!user.Guide_SuperAttack && Info.ID == 407)
+            if (!user.Guide_SuperAttack && Info.ID == (int)PrefabKey.Skill.SuperAttack)
             {
                 user.Guide_SuperAttack = true;
                 DescUI.ShowUI(Info);
                 return;
             }
 
-            if (!user.Guide_OneKeyKill && Info.ID == 405)
+            if (!user.Guide_OneKeyKill && Info.ID == (int)PrefabKey.Skill.OneKill)
             {
                 user.Guide_OneKeyKill = true;
                 DescUI.ShowUI(Info);
@@ -527,19 +527,19 @@ public class GameUI : MonoBehaviour
                 notice = string.Format("+ {1:f0} {0}", Internation.GetProperty("TxtDiamond"), info.Param);
                 break;
             case DropInfo.DropType.Avatar:
-                skillID = 401;
+                skillID = (int)PrefabKey.Skill.BuffAvatar;
                 break;
             case DropInfo.DropType.CritPowerUp:
-                skillID = 404;
+                skillID = (int)PrefabKey.Skill.BuffCritPowerUp;
                 break;
             case DropInfo.DropType.CritUp:
-                skillID = 402;
+                skillID = (int)PrefabKey.Skill.BuffCritUp;
                 break;
             case DropInfo.DropType.PowerUp:
-                skillID = 400;
+                skillID = (int)PrefabKey.Skill.BuffPowerUp;
                 break;
             case DropInfo.DropType.SpeedUp:
-                skillID = 403;
+                skillID = (int)PrefabKey.Skill.BuffSpeedUp;
                 break;
         }
 

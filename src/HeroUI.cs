@@ -480,7 +480,7 @@ public class HeroUI
             this.Skill = skill;
             this.Info = info;
 
-            this.mGo = PoolManager.GetObject(501);
+            this.mGo = PoolManager.GetObject((int)PrefabKey.UI.HeroSkillItem);
             this.UI = this.mGo.transform;
             this.UI.parent = ListView;
             this.UI.localScale = Vector3.one;
@@ -607,7 +607,7 @@ public class HeroUI
         public InventoryItem(Transform ListView, int index, MainUI main)
         {
             this.Main = main;
-            this.mGo = PoolManager.GetObject(504);
+            this.mGo = PoolManager.GetObject(GameObjectType.Equipment);
             this.mGo.SetActive(true);
             this.UI = this.mGo.transform;
             this.UI.parent = ListView;

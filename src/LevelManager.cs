@@ -558,7 +558,7 @@ public class LevelManager : MonoBehaviour
             // Unity's integer Random.Range excludes its upper bound, so the roll is 1 to 99 and
             // GoblinChange works as a percentage. GoblinAppear allows one goblin per stage. The
             // goblin uses the regular enemy size and starts its escape timer.
-            GameObject go = PoolManager.GetObject(51);
+            GameObject go = PoolManager.GetObject((int)PrefabKey.Enemy.Goblin);
             Enemy ne = go.GetComponent<Enemy>();
             ne.Type = EnemyType.Goblin;
             ne.Init();
@@ -761,7 +761,7 @@ public class LevelManager : MonoBehaviour
         // The count is decremented before the test, so the body runs exactly number times.
         while ((number = number - 1) >= 0)
         {
-            GameObject go = PoolManager.GetObject(500);
+            GameObject go = PoolManager.GetObject((int)PrefabKey.UI.Gold);
             go.GetComponent<DropGold>().Init(value, enemy.Pivot);
         }
         AudioManager.Play(AudioList.FX_DropGold, 1f);
@@ -778,7 +778,7 @@ public class LevelManager : MonoBehaviour
         {
             Vector3 targetPos = HUD.GetWorldPos(PlayerIcon);
             targetPos.z = 0;
-            GameObject go = PoolManager.GetObject(510);
+            GameObject go = PoolManager.GetObject((int)PrefabKey.UI.Soul);
             go.GetComponent<DropSoul>().Init(enemy.mTran.position, targetPos);
         }
     }

@@ -65,7 +65,7 @@ public class LoadUI : MonoBehaviour
                 PreLoad(displayProgress);
 
             yield return 0;
-            if (displayProgress >= 100) break;
+            if (displayProgress >= Progress) break;
         }
 
         Anim.Play("HideLoading");

@@ -269,7 +269,7 @@ public class MainUI : MonoBehaviour
     // 飞钻石
     public void FlyToTarget()
     {
-        GameObject chest = PoolManager.GetObject(509);
+        GameObject chest = PoolManager.GetObject((int)PrefabKey.UI.IconDiamond);
         chest.transform.parent = ShareIcon.transform;
         chest.transform.localScale = Vector3.one;
         chest.transform.localPosition = Vector3.zero;

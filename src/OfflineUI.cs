@@ -290,7 +290,7 @@ public class OfflineUI
 
     private void FlyToTarget(Vector3 start, double gold)
     {
-        GameObject go = PoolManager.GetObject(503);
+        GameObject go = PoolManager.GetObject((int)PrefabKey.UI.IconGold);
         go.transform.parent = GoldMask;
         go.transform.localScale = Vector3.one;
         go.SetActive(true);

@@ -147,7 +147,7 @@ public class RankManager
             {
                 AVObject obj = iter.Current;
                 Ranks.Add(new Rank(obj.Get<string>("DD"), obj.Get<string>("Na"),
-                    obj.Get<int>("Lv"), obj.Get<int>("St")));
+                    obj.Get<int>("Lv"), obj.Get<int>(StageField)));
             }
 
             Logger.AddQueue(string.Format("LeanCloud >> 查询前{0}名玩家", Ranks.Count));
@@ -196,7 +196,7 @@ public class RankManager
                 exist = true;
                 AVObject obj = iter.Current;
                 Player = new Rank(obj.Get<string>("DD"), obj.Get<string>("Na"),
-                    obj.Get<int>("Lv"), obj.Get<int>("St"));
+                    obj.Get<int>("Lv"), obj.Get<int>(StageField));
                 UpdatePlayerRank(Player);
                 Ranks.Add(Player);
                 Logger.AddQueue("LeanCloud >> 成功查询玩家");
@@ -220,7 +220,7 @@ public class RankManager
     /// </summary>
     private static void QueryRankNum()
     {
-        if (Player.Number >= 100)
+        if (Player.Number >= CountLimit)
         {
             var query = new AVQuery<AVObject>("PlayerRank")
                 .WhereGreaterThanOrEqualTo(StageField, Data.UsersInfo.LevelLayer);

@@ -105,7 +105,7 @@ public class TeamUI
             HeroIndex = heroIndex;
             Hero = HeroManager.HeroInfoList[HeroIndex];
 
-            mGo = PoolManager.GetObject(502);
+            mGo = PoolManager.GetObject((int)PrefabKey.UI.TeamItem);
 
             UI = mGo.transform;
             UI.parent = TeamTran;
