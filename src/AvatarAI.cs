@@ -32,7 +32,7 @@ public class AvatarAI : MonoBehaviour
         Instance = this;
         LevelMgr = LevelManager.Instance;
         PlayData = PlayerManager.PlayData;
-        PlayInfo = PlayerManager.PlayInfo; ;
+        PlayInfo = PlayerManager.PlayInfo;
 
         anim = GetComponent<SkeletonAnimation>();
         WeaponTrails = new SkeletonAnimation[transform.childCount];

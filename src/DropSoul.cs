@@ -23,13 +23,12 @@ public class DropSoul : MonoBehaviour
 
 	void FlyTo(Vector3 start, Vector3 target)
 	{
-		Vector3 end = target;
-		// Bend point: the midpoint of start and end, shifted by up to 2 units in x and 1 in y.
-		Vector3 point = (end - start) / 2 + start;
+		// Bend point: the midpoint of start and target, shifted by up to 2 units in x and 1 in y.
+		Vector3 point = (target - start) / 2 + start;
 		point.x += Random.Range(-2f, 2f);
 		point.y += Random.Range(-1f, 1f);
 		Vector3[] path = new Vector3[] {
-			start, point, end
+			start, point, target
 		};
 
 		iTween.MoveTo(mGo, iTween.Hash("path", path, "speed", 20, "easetype", iTween.EaseType.easeOutSine, "movetopath", false, "oncomplete", "GetSoul", "oncompletetarget", mGo));

@@ -113,7 +113,7 @@ public class GuideManager : MonoBehaviour
             step.Init(UI,Button);
             if (step.Desc.Length > 0)
             {
-                Notice.gameObject.SetActive(true);
+                Notice.SetActive(true);
                 string notice = Internation.GetProperty(step.Desc);
                 if (step.Count>0)
                 {
@@ -123,7 +123,7 @@ public class GuideManager : MonoBehaviour
             }
             else
             {
-                Notice.gameObject.SetActive(false);
+                Notice.SetActive(false);
             }
             Icon.SetActive(step.Count > 0);
             if (step.ButtonShape == Step.Shape.Cover)

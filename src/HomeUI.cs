@@ -52,7 +52,7 @@ public class HomeUI
         for (int i = 1; i <= num; i++)
         {
             //生成列表
-            GameObject item = MonoBehaviour.Instantiate(PrefabList.UI.LevelItem) as GameObject;
+            GameObject item = MonoBehaviour.Instantiate(PrefabList.UI.LevelItem);
             Transform t = item.transform;
             t.parent = levelCenter;
             t.localScale = Vector3.one;
@@ -60,7 +60,7 @@ public class HomeUI
             item.name = string.Format("Level{0:000}", i);
 
             //生成滚动列表
-            GameObject item2 = MonoBehaviour.Instantiate(PrefabList.UI.LevelItemCenter) as GameObject;
+            GameObject item2 = MonoBehaviour.Instantiate(PrefabList.UI.LevelItemCenter);
             Transform t2 = item2.transform;
             t2.parent = levelCenter2;
             t2.localScale = Vector3.one;

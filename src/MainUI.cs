@@ -277,7 +277,7 @@ public class MainUI : MonoBehaviour
         chest.SetActive(true);
 
         Vector3 start = chest.transform.localPosition;
-        Vector3 target = (Vector3)chest.GetComponent<GoldChest>().Target;
+        Vector3 target = chest.GetComponent<GoldChest>().Target;
         Vector3[] path = new Vector3[2] { start, target };
         iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 0.5f, "time", 0.8f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true,
             "oncomplete", "GetDiamond", "oncompletetarget", gameObject, "oncompleteparams", Config.Instance.ShareDiamond));

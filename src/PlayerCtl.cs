@@ -61,7 +61,7 @@ public class PlayerCtl : MonoBehaviour
         Instance = this;
         LevelMgr = LevelManager.Instance;
         PlayData = PlayerManager.PlayData;
-        PlayInfo = PlayerManager.PlayInfo; ;
+        PlayInfo = PlayerManager.PlayInfo;
 
         anim = GetComponent<SkeletonAnimation>();
         WeaponTrails = new SkeletonAnimation[5];

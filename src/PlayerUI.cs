@@ -629,7 +629,7 @@ public class PlayerUI
             this.Index = index;
             this.Info = info;
             this.EvoDialog = evo;
-            var go = UnityEngine.Object.Instantiate(PrefabList.UI.SkillItem) as GameObject;
+            var go = UnityEngine.Object.Instantiate(PrefabList.UI.SkillItem);
             UI = go.transform;
             UI.parent = ListView;
             UI.localScale = Vector3.one;
@@ -796,7 +796,7 @@ public class PlayerUI
                 Lv.spriteName = "ItemLv" + equ.Lv;
                 for (int i = 0; i < Stars.Length; i++)
                 {
-                    Stars[i].gameObject.SetActive(equ.Lv >= i);
+                    Stars[i].SetActive(equ.Lv >= i);
                 }
             }
             else
@@ -861,7 +861,7 @@ public class PlayerUI
                 Lv.spriteName = "ItemLv" + equ.Lv;
                 for (int i = 0; i < Stars.Length; i++)
                 {
-                    Stars[i].gameObject.SetActive(equ.Lv >= i);
+                    Stars[i].SetActive(equ.Lv >= i);
                 }
             }
             else 

@@ -37,7 +37,7 @@ public class PoolManager : MonoBehaviour
             }
         }
 
-        GameObject obj = Object.Instantiate(ResourceManager.GetResource(key)) as GameObject;
+        GameObject obj = Object.Instantiate(ResourceManager.GetResource(key));
         obj.SetActive(true);
         pool.Add(obj);
         return obj;

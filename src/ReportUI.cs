@@ -230,7 +230,7 @@ public class ReportUI
         }
 
 		//動畫效果
-		ChestOpen.transform.gameObject.SetActive(true);
+		ChestOpen.SetActive(true);
         UIController.Show(IconTween);
 
         AudioManager.Play(AudioList.UI_OpenChest);

@@ -228,7 +228,7 @@ public class TeamUI
 
         UIController.RegisteredCallBack(UI.Find("Btn_Start"), () => { Main.StartGame(); });
 
-        Internation.InitEvent += new InitLanguageEvent(InitLanguage);
+        Internation.InitEvent += InitLanguage;
         InitLanguage();
 
         UpdateUI();
