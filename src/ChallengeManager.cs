@@ -46,10 +46,10 @@ public class ChallengeManager
 
         // TimeSpan.Days turns both tick counts into whole days since DateTime.MinValue, so any two
         // moments on the same calendar day compare equal.
-        var t1 = new TimeSpan(user.ChallengeTime);
-        var t2 = new TimeSpan(DateTimeExt.GetReally(DateTime.Now).Ticks);
+        var challengeTime = new TimeSpan(user.ChallengeTime);
+        var now = new TimeSpan(DateTimeExt.GetReally(DateTime.Now).Ticks);
 
-        if (t2.Days == t1.Days)
+        if (now.Days == challengeTime.Days)
         {
             //挑战的时间是同一天
             if (user.ChallengeFinish)
@@ -58,7 +58,7 @@ public class ChallengeManager
                 finish = true;
             }
         }
-        else if (t2.Days > t1.Days)
+        else if (now.Days > challengeTime.Days)
         {
             //挑战的时间不是同一天
             if (user.ChallengeFinish)
@@ -83,7 +83,7 @@ public class ChallengeManager
 
             // On any later day, whether finished or not (an unfinished day restarts at stage 0),
             // today is stamped, so the next call on the same day takes the first branch.
-            user.ChallengeTime = t2.Ticks;
+            user.ChallengeTime = now.Ticks;
 
             finish = false;
         }
@@ -91,7 +91,7 @@ public class ChallengeManager
         {
             //时间有问题
             user.ChallengeLevel = 0;
-            user.ChallengeTime = t2.Ticks;
+            user.ChallengeTime = now.Ticks;
             user.ChallengeFinish = false;
 
             finish = false;

@@ -129,7 +129,7 @@ public class ChallengeUI
     //奖励飞往目标
     void FlyToTarget(DayItem item)
     {
-        Vector3 target = item.UI.localPosition;
+        Vector3 start = item.UI.localPosition;
 
         Reward reward = item.Reward;
         PrefabKey.UI key = PrefabKey.UI.IconGold;
@@ -152,20 +152,20 @@ public class ChallengeUI
         GameObject chest = PoolManager.GetObject((int)key);
         chest.transform.parent = UI;
         chest.transform.localScale = Vector3.one;
-        chest.transform.localPosition = target;
+        chest.transform.localPosition = start;
         chest.SetActive(true);
 
-        Vector3 end = (Vector3)chest.GetComponent<GoldChest>().Target;
-        Vector3 center = (end - target) / 2 + target;
+        Vector3 end = chest.GetComponent<GoldChest>().Target;
+        Vector3 center = (end - start) / 2 + start;
         center.x += UnityEngine.Random.Range(60f, 120f) * (UnityEngine.Random.Range(0, 2) == 0 ? 1 : -1);
         center.y += UnityEngine.Random.Range(-50f, 50f);
-        Vector3[] path = new Vector3[] { target, center, end };
+        Vector3[] path = new Vector3[] { start, center, end };
 
         if (reward.Type == RewardType.Gold)
         {
             double value = reward.Value;
-            int count = GHTool.GetShortInDouble(ref value);
-            iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", new double[] { value, count }));
+            int hex = GHTool.GetShortInDouble(ref value);
+            iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", new double[] { value, hex }));
         }
         else
             iTween.MoveTo(chest, iTween.Hash("path", path, "delay", 1f, "time", 0.7f, "easetype", iTween.EaseType.linear, "movetopath", false, "islocal", true, "oncomplete", method, "oncompletetarget", Main.gameObject, "oncompleteparams", reward.Value));

@@ -275,14 +275,14 @@ public class DebugUI
 			if (Info == null) {
 				Spine.TrackEntry entry = Anim.state.GetCurrent (0);
 				if (entry != null) {
-					float endTime = entry.time % entry.endTime;
-					LabAnim.text = string.Format ("{0}\n{1:f2}", Anim.state.ToString (), endTime);
-					SpriteAnim.fillAmount = endTime / entry.endTime;
+					float time = entry.time % entry.endTime;
+					LabAnim.text = string.Format ("{0}\n{1:f2}", Anim.state.ToString (), time);
+					SpriteAnim.fillAmount = time / entry.endTime;
 				}				
 			} else {
-				float endTime = Info.AttackCD / Info.AttackDuring;
+				float progress = Info.AttackCD / Info.AttackDuring;
 				LabAnim.text = string.Format ("{0:f2}s", Info.AttackCD);
-				SpriteAnim.fillAmount = endTime;
+				SpriteAnim.fillAmount = progress;
 			}
 		}
 		

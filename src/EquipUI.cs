@@ -48,7 +48,7 @@ public class EquipUI
 	private Equip TargetEquip;
 	
 	private int index;
-	private int index2;
+	private int indexLvUp;
 
 	#region 宝物
 	private Transform ListViewArt;
@@ -71,9 +71,9 @@ public class EquipUI
 		Cost = UI.Find("Item/Btn_LvUp/Cost").GetComponent<UILabel>();
 		Stars = new UISprite[5];
 		Transform stars = UI.Find("Item/Stars");
-		for(int len = 0; len < Stars.Length; ++len)
+		for(int i = 0; i < Stars.Length; ++i)
 		{
-			Stars[len] = stars.GetChild(len).GetComponent<UISprite>();
+			Stars[i] = stars.GetChild(i).GetComponent<UISprite>();
 		}
 		#region 宝物
 		IconArt = UI.Find("Artifact/Icon").GetComponent<UISprite>();
@@ -265,9 +265,9 @@ public class EquipUI
 		Name.text = Internation.GetProperty(TargetEquip.Name);
 		LvUpCost = TargetEquip.Level.ChipCost;
 		Cost.text = LvUpCost.ToString();
-		for(int len = 0; len < Stars.Length; ++len)
+		for(int i = 0; i < Stars.Length; ++i)
 		{
-			Stars[len].gameObject.SetActive(TargetEquip.Lv >= len);
+			Stars[i].gameObject.SetActive(TargetEquip.Lv >= i);
 		}
 
 		index = 0;
@@ -478,9 +478,9 @@ public class EquipUI
 		Name.text = Internation.GetProperty(TargetEquip.Name);
 		LvUpCost = TargetEquip.Level.ChipCost;
 		Cost.text = LvUpCost.ToString();
-		for(int len = 0; len < Stars.Length; ++len)
+		for(int i = 0; i < Stars.Length; ++i)
 		{
-			Stars[len].gameObject.SetActive(TargetEquip.Lv >= len);
+			Stars[i].gameObject.SetActive(TargetEquip.Lv >= i);
 		}
 
 		index = 0;
@@ -640,7 +640,7 @@ public class EquipUI
 	
 	private void ShowLevelUp()
 	{
-		index2 = 0;
+		indexLvUp = 0;
 		for(int i = 0; i < ParamObjsLvUp.Count; ++i)
 		{
 			ParamObjsLvUp[i].SetActive(false);
@@ -711,7 +711,7 @@ public class EquipUI
 		Transform param = PoolManager.GetObject(PoolType.Ui_DialogParamLvUpView).transform;
 		param.parent = ListViewLvUp;
 		param.localScale = Vector3.one;
-		param.localPosition = new Vector3(0, StartY + index2++ * OffsetY, 0);
+		param.localPosition = new Vector3(0, StartY + indexLvUp++ * OffsetY, 0);
 		param.Find("Param").GetComponent<UILabel>().text = string.Format("{0} +{1}", Internation.GetProperty(name), now);
 		param.Find("Next").GetComponent<UILabel>().text = string.Format("+{0}", next);
 		param.gameObject.SetActive(true);

@@ -72,10 +72,10 @@ public class Fairy : MonoBehaviour
 
         AudioManager.Play(AudioList.FX_ClickFairy, 1);
 
-        GameObject shadow = PoolManager.GetObject(600);
-        Vector3 shadowP = transform.position;
-        shadowP.y -= 0.35f;
-        shadow.transform.position = shadowP;
-        shadow.SetActive(true);
+        GameObject chest = PoolManager.GetObject(600);
+        Vector3 chestPos = transform.position;
+        chestPos.y -= 0.35f;
+        chest.transform.position = chestPos;
+        chest.SetActive(true);
     }
 }

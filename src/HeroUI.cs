@@ -83,19 +83,19 @@ public class HeroUI
     private void UpdateUI()
     {
         int[] lvs = Data.UsersInfo.HerosLv;
-        bool state = true;
+        bool allUnlocked = true;
         for (int i = 0; i < this.HeroItems.Length; i++)
         {
             HeroItem item = this.HeroItems[i];
             int lv = lvs[i];
-            if (!state)
+            if (!allUnlocked)
             {
                 item.ShowUI(1);
             } else
             {
-                if (state && lv == 0)
+                if (allUnlocked && lv == 0)
                 {
-                    state = false;
+                    allUnlocked = false;
                     item.ShowUI(2);
                 } else
                 {

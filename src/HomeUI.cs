@@ -45,11 +45,11 @@ public class HomeUI
         Transform levelCenter = ListTran.Find("Center");
         Transform levelCenter2 = CenterTran.Find("Center");
         int currLevel = Data.UsersInfo.LevelLayer;
-        int num = currLevel + Config.Instance.LayerMax + 5; //没打开的战关前面也生成几个
+        int levelCount = currLevel + Config.Instance.LayerMax + 5; //没打开的战关前面也生成几个
         SpringMax = -(currLevel + Config.Instance.LayerMax - 1) * 150;
 
         //生成战关列表
-        for (int i = 1; i <= num; i++)
+        for (int i = 1; i <= levelCount; i++)
         {
             //生成列表
             GameObject item = MonoBehaviour.Instantiate(PrefabList.UI.LevelItem);

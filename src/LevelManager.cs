@@ -571,9 +571,9 @@ public class LevelManager : MonoBehaviour
         {
             // Regular enemies use a pool key picked uniformly from the stage's Enemys list.
             // Neither branch sets EnemyCurrent; ShowEnemy sets it once the slide-in ends.
-            byte pWMin = LevelCurrent.Enemys[Random.Range(0, LevelCurrent.Enemys.Count)];
+            byte enemyKey = LevelCurrent.Enemys[Random.Range(0, LevelCurrent.Enemys.Count)];
             //取得对象池对象
-            GameObject go = PoolManager.GetObject(pWMin);
+            GameObject go = PoolManager.GetObject(enemyKey);
             Enemy ne = go.GetComponent<Enemy>();
             ne.Type = EnemyType.Guard;
             ne.Init();
@@ -791,7 +791,7 @@ public class LevelManager : MonoBehaviour
     {        
         // Modifies LevelCurrent.DropItems in place. For a table stage that list belongs to
         // LevelList, and cycled copies share it too, so removals carry over to later visits.
-        List<Equip> constants = EquipManager.ArtifactList;
+        List<Equip> artifacts = EquipManager.ArtifactList;
         List<DropItem> items = LevelCurrent.DropItems;
         int total = 0;
         // Equip entries whose ItemID appears in ArtifactList are removed. Their share, the
@@ -802,9 +802,9 @@ public class LevelManager : MonoBehaviour
             DropItem info = items[di];
             if (info.Type == DropItem.DropType.Equip)
             {
-                for (int u = 0, c = constants.Count; u < c; u++)
+                for (int u = 0, c = artifacts.Count; u < c; u++)
                 {
-                    if (constants[u].ID == info.ItemID)
+                    if (artifacts[u].ID == info.ItemID)
                     {
                         if (di > 0)
                         {

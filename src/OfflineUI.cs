@@ -302,10 +302,10 @@ public class OfflineUI
         center.y += UnityEngine.Random.Range(-50f, 50f);
 
         Vector3[] path = new[] {start, center, end};
-        int num = GHTool.GetShortInDouble(ref gold);
+        int hex = GHTool.GetShortInDouble(ref gold);
         iTween.MoveTo(go,
             iTween.Hash("path", path, "time", UnityEngine.Random.Range(0.7f, 1f), "easetype", iTween.EaseType.easeOutSine, "movetopath",
                 false, "islocal", true, "oncomplete", "GetGold", "oncompletetarget", Main.gameObject, "oncompleteparams",
-                new double[] {gold, num}));
+                new double[] {gold, hex}));
     }
 }

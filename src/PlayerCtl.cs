@@ -133,10 +133,10 @@ public class PlayerCtl : MonoBehaviour
     private void Touch(Vector3 touchPosition)
     {
         Ray touchRay = Camera.main.ScreenPointToRay(touchPosition);
-        RaycastHit2D ray = Physics2D.GetRayIntersection(touchRay, 1000f, Layer.TouchMask);
-        if (ray.transform != null)
+        RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, 1000f, Layer.TouchMask);
+        if (hit.transform != null)
         {
-            GameObject target = ray.transform.gameObject;
+            GameObject target = hit.transform.gameObject;
             if (target.CompareTag("Touch"))
             {
                 Vector3 touchWorld = Camera.main.ScreenToWorldPoint(touchPosition);
@@ -157,10 +157,10 @@ public class PlayerCtl : MonoBehaviour
 
     private void TouchFairy(Vector3 touchPosition)
     {
-        Ray touchRay = Camera.main.ScreenPointToRay(touchPosition); RaycastHit2D ray = Physics2D.GetRayIntersection(touchRay, 1000f, Layer.TouchMask);
-        if (ray.transform != null)
+        Ray touchRay = Camera.main.ScreenPointToRay(touchPosition); RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, 1000f, Layer.TouchMask);
+        if (hit.transform != null)
         {
-            GameObject target = ray.transform.gameObject;
+            GameObject target = hit.transform.gameObject;
             if (target.CompareTag("Fairy"))
             {
                 target.GetComponent<Fairy>().HitFairy();

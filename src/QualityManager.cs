@@ -22,10 +22,10 @@ public class QualityManager : MonoBehaviour
     private void Init()
     {
         LightDatas = new List<LightData>();
-        MeshRenderer[] array = FindObjectsOfType<MeshRenderer>();
-        for (int i = array.Length - 1; i >= 0; --i)
+        MeshRenderer[] renderers = FindObjectsOfType<MeshRenderer>();
+        for (int i = renderers.Length - 1; i >= 0; --i)
         {
-            MeshRenderer render = array[i];
+            MeshRenderer render = renderers[i];
             // Renderers with index -1 have no lightmap, so they are not recorded and stay
             // untouched at both levels.
             if (render.lightmapIndex != -1)

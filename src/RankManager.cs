@@ -114,9 +114,9 @@ public class RankManager
         }
     }
 
-    private static void QueryTopList(System.Threading.Tasks.Task obj)
+    private static void QueryTopList(System.Threading.Tasks.Task t)
     {
-        if (obj.IsCompleted)
+        if (t.IsCompleted)
             QueryTopList();
     }
 

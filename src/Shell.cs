@@ -11,14 +11,14 @@ public class Shell : MonoBehaviour {
         rig.velocity = Vector2.zero;
         transform.rotation = Quaternion.identity;
 
-        Vector2 v1 = transform.position, v2 = new Vector3(3.0f, Random.Range(-1.5f,0), 0), v3;
-        v3 = (v2 - v1) / 2 + v1;
-        v3.y = Random.Range(-0.8f, -0.3f);
+        Vector2 start = transform.position, end = new Vector3(3.0f, Random.Range(-1.5f,0), 0), mid;
+        mid = (end - start) / 2 + start;
+        mid.y = Random.Range(-0.8f, -0.3f);
 
         Vector3[] path = new Vector3[3];
-        path[0] = v1;
-        path[1] = v3;
-        path[2] = v2;
+        path[0] = start;
+        path[1] = mid;
+        path[2] = end;
 
         iTween.MoveTo(gameObject, iTween.Hash("path",path, "speed",12f,"easetype",iTween.EaseType.easeInOutSine
             , "movetopath", false,"oncomplete","DestoryShell","oncompletetarget",gameObject));

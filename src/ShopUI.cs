@@ -183,8 +183,8 @@ public class ShopUI
         {
             Data.UsersInfo.Diamond -= data.GoldCost;
             double gold = data.GoldCount;
-            int num = GHTool.GetShortInDouble(ref gold);
-            Main.GetGold(new double[] { gold, num });
+            int hex = GHTool.GetShortInDouble(ref gold);
+            Main.GetGold(new double[] { gold, hex });
         }
     }
 

@@ -241,22 +241,22 @@ public class TeamUI
 
     public void UpdateUI()
     {
-        var state = Data.UsersInfo;
-        var levels = state.HerosLv;
-        bool isNoNormal = true;
+        var user = Data.UsersInfo;
+        var levels = user.HerosLv;
+        bool allUnlocked = true;
         for (int i = 0; i < HeroItems.Length; i++)
         {
             var itemUI = HeroItems[i];
             int level = levels[i];
-            if (!isNoNormal)
+            if (!allUnlocked)
             {
                 itemUI.ShowUI(1);
             }
             else
             {
-                if (isNoNormal && level == 0)
+                if (allUnlocked && level == 0)
                 {
-                    isNoNormal = false;
+                    allUnlocked = false;
                     itemUI.ShowUI(2);
                 }
                 else
@@ -302,16 +302,16 @@ public class TeamUI
 
     public void ChoiseHero(GameObject sender, int index)
     {
-        Data.UserInfo state = Data.UsersInfo;
+        Data.UserInfo user = Data.UsersInfo;
 
-        if (state.HerosLv[index] > 0)
+        if (user.HerosLv[index] > 0)
         {
-            if (state.SendHeros.Contains(index))
+            if (user.SendHeros.Contains(index))
             {
                 int i = -1;
-                for (int j = 0; j < state.SendHeros.Count; j++)
+                for (int j = 0; j < user.SendHeros.Count; j++)
                 {
-                    if (state.SendHeros[j] == index)
+                    if (user.SendHeros[j] == index)
                     {
                         i = j;
                         break;
@@ -330,13 +330,13 @@ public class TeamUI
             }
             else
             {
-                if (state.SendHeros.Count < 5)
+                if (user.SendHeros.Count < 5)
                 {
-                    TeamItem teamUI = new TeamItem(this, index, TeamTran);
-                    teamUI.FlyTarget(sender.transform.position, state.SendHeros.Count);
-                    TeamItems.Add(teamUI);
+                    TeamItem teamItem = new TeamItem(this, index, TeamTran);
+                    teamItem.FlyTarget(sender.transform.position, user.SendHeros.Count);
+                    TeamItems.Add(teamItem);
 
-                    state.SendHeros.Add(index);
+                    user.SendHeros.Add(index);
 
                     HeroItems[index].ShowUI(3);
                     AudioManager.Play(AudioList.UI_Enter);
@@ -350,12 +350,12 @@ public class TeamUI
 
     public void RemoveTeam(int index)
     {
-        Data.UserInfo state = Data.UsersInfo;
+        Data.UserInfo user = Data.UsersInfo;
 
         int i = -1;
-        for (int j = 0; j < state.SendHeros.Count; j++)
+        for (int j = 0; j < user.SendHeros.Count; j++)
         {
-            if (state.SendHeros[j] == index)
+            if (user.SendHeros[j] == index)
             {
                 i = j;
                 break;

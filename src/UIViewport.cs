@@ -40,10 +40,10 @@ public class UIViewport : MonoBehaviour
 
 			// The orthographic size scales with the rect's height fraction, giving 0.5 for that
 			// rect with fullSize 1.
-			float bhf = fullSize * rect.height;
+			float size = fullSize * rect.height;
 
 			if (rect != mCam.rect) mCam.rect = rect;
-			if (mCam.orthographicSize != bhf) mCam.orthographicSize = bhf;
+			if (mCam.orthographicSize != size) mCam.orthographicSize = size;
 		}
 	}
 }
