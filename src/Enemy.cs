@@ -60,8 +60,6 @@ public class Enemy : MonoBehaviour
             mTran = transform;			
 			Anim = mTran.GetComponent<SkeletonAnimation>();
 			Collider = mTran.GetComponent<PolygonCollider2D>();
-			center = Collider.bounds.center;
-			size = Collider.bounds.size;
             Pivot = mTran.Find("Pivot");
             HUD = mTran.Find("HUD");
 		}
